@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using NORNERIO.WinForms.Messages;
+
+namespace FilePageNavigator
+{
+    /// <summary>
+    /// Folder-tag grid using the shared layout, adding no members.
+    /// </summary>
+    public class DynPlaceableSelGridControlFolderTagBase : DynPlaceableSelGridControl<FolderTagView>
+    { }
+}

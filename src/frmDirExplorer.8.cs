@@ -1,0 +1,187 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using AK.IO;
+using AK.Utility;
+using AK.WinForms.Utility;
+using AK.WinForms.Data;
+using AK.WinForms.Messages;
+using FilePageNavigator.Operations;
+using FilePageNavigator.Properties;
+using AK.WinForms.Data.Utils;
+using System.Linq;
+using FilePageNavigator.CharsetDetector;
+using FilePageNavigator.ImageProviders;
+using FilePageNavigator.Utils;
+
+
+namespace FilePageNavigator
+{
+    public partial class frmDirExplorer : Form
+    {
+        public enum ImageSizeMode
+        {
+            Small,
+            Large
+        }
+
+        async void ucFolderDlgSource_CurrentFolderPathChanged(object sender, EventArgs e)
+        {
+            using(var ct = new CancellationTokenSource())
+            {
+                // This call is not awaited, so cached icons may still be assigned while thumbnails
+                // are being built below.
+                LoadFileIcons();
+                try
+                {
+                    // The icon store is passed as task state and cast back inside, so the loop
+                    // walks the same collection as _source.
+                    await Task.Factory.StartNew((s) => {
+                        var pip = new FilePageNavigator.ImageProviders.PdfImageProvider();
+                        var tip = new FilePageNavigator.ImageProviders.TexImageProvider(new ImageProviders.TextProviderElement());
+                        ImageProviders.ImageProviderBase ip;
+                        foreach(FileIconView fiv in (FileIconStore)s)
+                        {
+                            ct.Token.ThrowIfCancellationRequested();
+                            ip = null;
+                            // The extension is lowercased and clipped to the part after its last
+                            // dot before the provider type is chosen.
+                            switch (ImageProviders.ImageProviderFactory.GetProviderType(StringHelper.ClipToLastString(fiv.Ext.ToLower(), ".")))
+                            {
+                                case ImageProviders.ImageProviderFactory.ProviderType.Pdf:
+                                    ip = pip;
+                                    break;
+                                case ImageProviders.ImageProviderFactory.ProviderType.Text:
+                                    ip = tip;
+                                    break;
+                                case ImageProviders.ImageProviderFactory.ProviderType.Html:
+                                case ImageProviders.ImageProviderFactory.ProviderType.Default:
+                                default:
+                                    ip = null;
+                                    break;
+                            }
+                            // Only PDF and text files get thumbnails; all other types keep their
+                            // plain icon.
+                            if (ip == null)
+                                continue;
+                            // A failing thumbnail leaves that file's current image and moves on to
+                            // the next file.
+                            try
+                            {
+                                // Thumbnails are a fixed 96 by 96, built from the path in
+                                // PrevPath.
+                                fiv.Image = ip.CreateThumbnail(fiv.GetFullFileName(ucFolderDlgSource.PrevPath), new Size(96,96));
+                            }
+                            catch (Exception)
+                            {
+                                
+                            }
+                        }
+                        return string.Empty;
+                    }, _source);
+                }
+                catch (Exception excP)
+                {
+                    
+                    
+                }
+            }
+        }
+        async Task LoadFileIcons()
+        {
+            // These values are always replaced below; an unknown mode throws before any icon work
+            // starts.
+            int iconWidth = int.MinValue;
+            int iconHeight = int.MinValue;
+            switch(_imageSizeMode)
+            {
+                case ImageSizeMode.Small:
+                    iconWidth = 16;
+                    iconHeight = 16;
+                    break;
+                case ImageSizeMode.Large:
+                    iconWidth = 32;
+                    iconHeight = 32;
+                    break;
+                default:
+                    throw new NotImplementedException();
+
+            }
+            await Task.Run(() => {
+                try
+                {
+                    // Cached icons are looked up by the exact extension; a missing key throws, and
+                    // the catch below then ends both loops, so later files, including icon files,
+                    // keep no new image.
+                    foreach (var fiv in _source.Where(fiv => fiv.Ext != ".ico"))
+                    {
+                        var localFiv = fiv;
+                        Image image = _curImagesDict[localFiv.Ext];
+                        localFiv.Image = image;
+                    }
+
+                    // Icon files are drawn from their own associated icon rather than the cache,
+                    // scaled to the size chosen above.
+                    foreach (var fiv in _source.Where(fiv => fiv.Ext == ".ico"))
+                    {
+                        var localFiv = fiv;
+                        localFiv.Image = Icon.ExtractAssociatedIcon(localFiv.GetFullFileName(ucFolderDlgSource.PrevPath)).ToBitmap().ResizeImage(iconWidth, iconHeight);
+                    }
+
+                }
+                catch (Exception excF)
+                {
+                    
+                    
+                }
+            });
+        }
+
+        async void FrmDirExplorer_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            await Task.Run(() =>
+            {
+                // Result collections are emptied before the collected log entries are written.
+                _results.Clear();
+                _resultsWarningPath.Clear();
+                _resultsLog.Clear();
+                _resultsCharsets.Clear();
+
+                // The target path comes from SIMPLE_LOGGER_COLLECT_TO, and File.CreateText
+                // replaces any existing file there.
+                using (var fw = File.CreateText(Environment.GetEnvironmentVariable("SIMPLE_LOGGER_COLLECT_TO")))
+                {
+                    foreach (var logItem in LogForm.Default.aggregatedLogs.Entries) fw.WriteLine(logItem);
+                }
+            });
+        }
+
+        void frmDirExplorer_Resize(object sender, EventArgs e)
+        {
+            
+            // Work happens only on a real state change; resizes within the same state are ignored.
+            if (this.WindowState != prevWindowState)
+            {
+                switch (this.WindowState)
+                {
+                    // Minimizing leaves ShowInTaskbar as it is.
+                    case FormWindowState.Minimized:
+                        break;
+                    case FormWindowState.Normal:
+                        this.ShowInTaskbar = true;
+                        break;
+                    case FormWindowState.Maximized:
+                        this.ShowInTaskbar = true;
+                        break;
+                    default:
+                        break;
+                }
+                prevWindowState = this.WindowState;
+            }
+            
+        }
+    }
+}
