@@ -1,5 +1,5 @@
-using NORNERIO.WinForms.Utility.UserControls;
-using NORNERIO.Utility;
+using AK.WinForms.Utility.UserControls;
+using AK.Utility;
 using System.Windows.Forms;
 using System.Linq;
 

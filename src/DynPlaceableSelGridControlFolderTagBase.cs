@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using NORNERIO.WinForms.Messages;
+using AK.WinForms.Messages;
 
 namespace FilePageNavigator
 {

@@ -1,7 +1,7 @@
 using System.Collections.Concurrent;
 using System.Drawing;
 using System.IO;
-using AK;
+using Utility = AK.Utility;
 
 namespace FilePageNavigator
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using AK;
+using Utility = AK.Utility;
 using FilePageNavigator.Extensions;
 
 namespace FilePageNavigator

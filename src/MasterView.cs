@@ -1,27 +1,7 @@
-using FilePageNavigator;
-using FilePageNavigator.Common;
-using FilePageNavigator.Interfaces;
-using FilePageNavigator.Properties;
-using FilePageNavigator.Solutions;
-using FilePageNavigator.ToolStrip;
-using FilePageNavigator.Views;
-using FPN.Common;
 using System;
 using System.Collections.Generic;
-using NORNERIO.Utility;
-using NORNERIO.WinForms;
-using NORNERIO.WinForms.Controls;
-using NORNERIO.WinForms.Messages;
-using NORNERIO.Data.Text;
-using NORNERIO.WinForms.Controls.MessageBox;
-using NORNERIO.WinForms.Handlers;
-using NORNERIO.WinForms.Helpers;
-using NORNERIO.WinForms.MessageRoom;
-using NORNERIO.WinForms.Properties;
-using NORNERIO.WinForms.Utility;
+using AK.Utility;
 
-using NORNERIO.WinForms.Messages.Clipboard;
-using NORNERIO.WinForms.Utility.Clipboard;
 
 namespace FilePageNavigator
 {

@@ -1,4 +1,4 @@
-using NORNERIO.WinForms.Utility.Extensions;
+using AK.WinForms.Utility.Extensions;
 using System.Windows.Forms;
 
 namespace FilePageNavigator

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using FilePageNavigator.Properties;
 
-namespace FilePageNavigator.ToolStrip
+namespace FilePageNavigator.ToolStrips
 {
     public class MyToolStripButton : ToolStripButton
     {

@@ -1,5 +1,4 @@
 using AK.Utility;
-using AK.Utility.ErrorHandling;
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,5 +1,4 @@
 using AK.Utility;
-using AK.Utility.ErrorHandling;
 using FilePageNavigator.Operations;
 using FilePageNavigator.Properties;
 using System;
