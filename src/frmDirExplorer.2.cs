@@ -73,8 +73,8 @@ namespace FilePageNavigator
                     resultStatusLabel.Text = "";
                 }
             };
-            selGrid.DataGrid.DoubleClick += DataGrid_DoubleClick;
-            selGrid.DataGrid.CellMouseEnter += DataGrid_CellMouseEnter;
+            selGrid.DataGrid.DoubleClick += OpenFile;
+            selGrid.DataGrid.CellMouseEnter += ShowThumbnailTooltip;
             selGrid.DataGrid.CellMouseLeave += (s, e2) => HideTooltip();
             selGrid.DataGrid.SelectionChanged += (s, e3) =>
             {
@@ -87,7 +87,7 @@ namespace FilePageNavigator
                 }
                 MakeFilesInfo();
             };
-            selGrid.DataGrid.ColumnWidthChanged += DataGrid_ColumnWidthChanged;
+            selGrid.DataGrid.ColumnWidthChanged += SelGridColumnWidthChanged;
             selGrid.DataGrid.KeyDown += (s, e5) =>
             {
                 if (e5.KeyCode == Keys.Return)
@@ -202,107 +202,11 @@ namespace FilePageNavigator
             _isLoading = false;
         }
 
-        /// <summary>
-        /// Runs func on a new STA thread, because the shell thumbnail COM objects need a
-        /// single-threaded apartment. Cancellation is checked only after func returns. A cancelled
-        /// call still does the full work and then drops its result.
-        /// </summary>
-        public Task<Image> StartSTATask2(Func<Image> func, CancellationTokenSource curCts)
+        private enum IEFeatureUpdate
         {
-            TaskCompletionSource<Image> tcs = new TaskCompletionSource<Image>();
-            Thread thread = new Thread(() =>
-            {
-                try
-                {
-                    Image image = func();
-                    if (curCts.IsCancellationRequested)
-                    {
-                        tcs.SetCanceled();
-                    }
-                    else
-                    {
-                        tcs.SetResult(image);
-                    }
-                }
-                catch (Exception ex)
-                {
-                    tcs.SetException(ex);
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            return tcs.Task;
-        }
-
-        /// <summary>
-        /// Same as StartSTATask2, but static, so callers need no form instance.
-        /// </summary>
-        public static Task<Image> StartSTATask(Func<Image> func, CancellationTokenSource curCts)
-        {
-            TaskCompletionSource<Image> tcs = new TaskCompletionSource<Image>();
-            Thread thread = new Thread(() =>
-            {
-                try
-                {
-                    Image image = func();
-                    if (curCts.IsCancellationRequested)
-                    {
-                        tcs.SetCanceled();
-                    }
-                    else
-                    {
-                        tcs.SetResult(image);
-                    }
-                }
-                catch (Exception ex)
-                {
-                    tcs.SetException(ex);
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            return tcs.Task;
-        }
-
-        /// <summary>
-        /// Variants without a token always complete with func's result or its exception.
-        /// </summary>
-        public static Task<Image> StartSTATask(Func<Image> func)
-        {
-            TaskCompletionSource<Image> tcs = new TaskCompletionSource<Image>();
-            Thread thread = new Thread(() =>
-            {
-                try
-                {
-                    tcs.SetResult(func());
-                }
-                catch (Exception ex)
-                {
-                    tcs.SetException(ex);
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            return tcs.Task;
-        }
-
-        public static Task<IEnumerable<Image>> StartSTATask(Func<IEnumerable<Image>> func)
-        {
-            TaskCompletionSource<IEnumerable<Image>> tcs = new TaskCompletionSource<IEnumerable<Image>>();
-            Thread thread = new Thread(() =>
-            {
-                try
-                {
-                    tcs.SetResult(func());
-                }
-                catch (Exception ex)
-                {
-                    tcs.SetException(ex);
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            return tcs.Task;
+            NoUpdate,
+            Update,
+            NoIE
         }
 
         /// <summary>

@@ -402,7 +402,7 @@ namespace FilePageNavigator
 			var ucTargetFolders = new ucTargetFolders(new XMLTargetFolderService("Folders.xml"),
 				_folderTagService, null, null,
 			   Settings.Default.TargetFoldersSortColumn, (ListSortDirection)Settings.Default.TargetFoldersSortDirection,
-			   ucTargetFolders.Mode.Lookup);
+			   FilePageNavigator.ucTargetFolders.Mode.Lookup);
 
 
 			ucTargetFolders.FolderPathReplacer = this.PathReplacer;
@@ -431,12 +431,12 @@ namespace FilePageNavigator
 					// Если добавление или редактирование тегов произошло 
 					// в окне списка целевых папок, вызванном из контролла,
 					// то целевой список обновляется сразу после добавления в репозиторий
-					ucTargetfolder.RefreshTable();
+					ucTargetfolder.ReInitialize();
 				};
 
 				ucTargetFolders.AfterDelTags += (s, e6) =>
 				{
-					ucTargetfolder.RefreshTable();
+					ucTargetfolder.ReInitialize();
 				};
 			}
 
@@ -493,43 +493,9 @@ namespace FilePageNavigator
 			return true;
 		}
 
-		private async void toolStripButtonDetail_CheckedChanged(object sender, EventArgs e)
+		private void toolStripButtonDetail_CheckedChanged(object sender, EventArgs e)
 		{
-			// Statistics are written before the holders are recreated, so the counts of the
-			// previous view are saved before new ones are read.
-			_detailWideStatholder?.WriteStat();
-			_globalViewStatHolder?.WriteStat();
-			// Прочитать предыдущую статистику
-			_detailWideStatholder = StatHolder.Create(this.PropertyName(() => _detailWideStatholder));
-			_globalViewStatHolder = StatHolder.Create(this.PropertyName(() => _globalViewStatHolder));
-			this._globalViewStatHolder.ViewTypeCounter.Detailed++;
-			this.globalViewStatToolTipText.Text = _globalViewStatHolder.ToStringShort();
-
-			// The statistics are counted even when the click only rechecks the current view and
-			// the method returns early.
-			if (!this.ManageCheckedItems((ToolStripButton)sender))
-			{
-				return;
-			}
-
-			// Include (0, 2)
-			const int maxTryCounter = 3;
-			const int waiterValue = 500;
-			// When no image list was built yet the counter starts at 2, so at most one wait is
-			// made; otherwise up to three waits of 500/3*(3-n) ms: 500, 333 and 166 ms, about one
-			// second in total.
-			int tryCounter = _imageFileNames == null ? 2 : 0;
-			while (IsThumbnailTaskRunning() &&
-				tryCounter < maxTryCounter)
-			{
-				// The wait shrinks with each try because 500/3 is integer 166 and is multiplied by
-				// the tries left: 3, 2, 1.
-				await Task.Delay((waiterValue / maxTryCounter) * (maxTryCounter - tryCounter));
-				tryCounter++;
-			}
-
-			_detailMode = true;
-			await SetImagesFilesView();
+			ManageCheckedItemsAndUpdateFilesList(sender, e);
 		}
 
 		private bool IsThumbnailTaskRunning()
@@ -537,117 +503,18 @@ namespace FilePageNavigator
 			return this._ctsRefreshFiles != null;
 		}
 
-		private async void toolStripButtonThumbnail_CheckedChanged(object sender, EventArgs e)
+		private void toolStripButtonThumbnail_CheckedChanged(object sender, EventArgs e)
 		{
-			_thumbnailStatHolder?.WriteStat();
-			_globalViewStatHolder?.WriteStat();
-			// Прочитать предыдущую статистику
-			_thumbnailStatHolder = StatHolder.Create(this.PropertyName(() => _thumbnailStatHolder));
-			_globalViewStatHolder = StatHolder.Create(this.PropertyName(() => _globalViewStatHolder));
-			this._globalViewStatHolder.ViewTypeCounter.Thumbnail++;
-			this.globalViewStatToolTipText.Text = _globalViewStatHolder.ToStringShort();
-			if (!this.ManageCheckedItems((ToolStripButton)sender))
-			{
-				return;
-			}
-			// подавляем предупрждение сл. условия «Получившееся выражение всегда имеет одно и то же значение», который компилятор считает неправильным
-			#pragma warning disable CS0162
-
-			// Include (0, 2)
-			const int maxTryCounter = 3;
-			const int waiterValue = 500;
-			// Same back-off as in the detail view: a null image list starts at 2 and allows only
-			// one 166 ms wait, otherwise waits of 500, 333 and 166 ms until the thumbnail refresh
-			// token is cleared.
-			int tryCounter = _imageFileNames == null ? 2 : 0;
-			while (IsThumbnailTaskRunning() &&
-				tryCounter < maxTryCounter)
-			{
-				await Task.Delay((waiterValue / maxTryCounter) * (maxTryCounter - tryCounter));
-				tryCounter++;
-
-			}
-
-			// The full refresh path runs when the cache lookup does not exist, is empty and must
-			// not be constructed every time, or was cancelled or failed; otherwise the cached
-			// lookup is reused and, if empty, rebuilt in the background.
-			if (CacheThumbnailLookup == CacheLookupState.Nonexist
-				|| (CacheThumbnailLookup == CacheLookupState.Empty && !ByThumbLookup.AlwaysConstruct)
-				|| CacheThumbnailLookup == CacheLookupState.CanceledOrError) // Переходим к миниатюрам, если НЕ было предыдущего просмотра во вью Thumbnail
-			{
-				_thumbnailMode = true;
-				this.loadMissingThumbnailsProgressBar.Style = ProgressBarStyle.Marquee;
-				this.loadMissingThumbnailsProgressBar.Update();
-				this.miniImageLoadProgressBar.Visible = true;
-				await SetImagesFilesView(); // Меняем вид файлов
-				this.loadMissingThumbnailsProgressBar.Style = ProgressBarStyle.Blocks;  // После при переключении вид возвращаем в исходное состояние
-				// A new token source is created before the refresh, so IsThumbnailTaskRunning
-				// reports true while the refresh awaits.
-				_ctsRefreshFiles = new CancellationTokenSource();
-				await ThumbnailService.RefreshThumbnailFilesAsync(_pathThumbnailFolder,
-					this.miniImageLoadProgressBar, stateLabel, _ctsRefreshFiles.Token);
-			}
-			else
-			{
-				_thumbnailMode = true;
-				this.loadMissingThumbnailsProgressBar.Style = ProgressBarStyle.Marquee;
-				this.loadMissingThumbnailsProgressBar.Update();
-				this.miniImageLoadProgressBar.Visible = true;
-				await SetImagesFilesView();
-				this.loadMissingThumbnailsProgressBar.Style = ProgressBarStyle.Blocks;
-
-				if (CacheThumbnailLookup == CacheLookupState.Empty)
-				{
-					var tasks = new List<Task>();
-					var task = ThumbnailService.AsyncCacheThumbnailLookup();
-
-					tasks.Add(task);
-					// The continuation copies the service state back into CacheThumbnailLookup
-					// once the background lookup ends, whatever its outcome.
-					task.ContinueWith(t => CacheThumbnailLookup = ThumbnailService.CacheThumbnailLookup);
-
-					this.labelPrepareContinue.Visible = true;
-
-					// Only one task is ever added, so this loop runs once and hides the label when
-					// the lookup finishes.
-					while (tasks.Count > 0)
-					{
-						// Идентифицируем и удаляем завершённую задачу.
-						Task finishedTask = await Task.WhenAny(tasks);
-						tasks.Remove(finishedTask);
-
-						// Write data on UI.
-						this.labelPrepareContinue.Visible = false;
-					}
-				}
-			}
-#pragma warning restore CS0162
+			ManageCheckedItemsAndUpdateFilesList(sender, e);
 		}
 
 		private async Task SetImagesFilesView()
 		{
-			var imageFiles = new List<string>();
-
-			// Listing runs on a worker thread; imageFiles is read only after the await, when the
-			// task has filled it.
-			await Task.Run(() =>
-			{
-				ucFiles.CreateListControlWithoutDataForFileExtension(ImageService.Exts.Select(ext => "*" + ext).ToArray());
-				// Это нужно для того, чтобы отображались также *.Thumbnails/.Mini
-				ucFiles.AddfFilesFromDir(ucFolderDlgSource.PrevPath.GetDirPathForThumbnail(Settings.Default.ParentCacheThumnailDir), ImageService.ThumbnailsExts[ThumbnailType.Mini]);
-				imageFiles = ucFiles.FilesAndName.Values.ToList();
-			});
-
-			// With no image files in the folder the view falls back to the detail mode by checking
-			// its button, which raises its CheckedChanged handler.
-			if (imageFiles.Count == 0)
-			{
-				this.toolStripButtonDetail.Checked = true;
-				return;
-			}
-
-			_imageFileNames = imageFiles;
-
+			_curImagesDict = _dictHolder.GetDict(_imageSizeMode);
+			SetRowHeight();
+			ReInitFilesGridSource();
+			IniFileImageColumnLayout();
+			await FillAndSetImages();
 			this.SetFileGridFocus();
 		}
 
@@ -669,7 +536,7 @@ namespace FilePageNavigator
 
 			if (keyData == (Keys.R | Keys.Alt))
 			{
-				this.toolStripButtonApply_Click(null, EventArgs.Empty);
+				this.CmdApply_Click(null, EventArgs.Empty);
 			}
 
 			if (keyData == (Keys.Left | Keys.Alt))

@@ -133,7 +133,7 @@ namespace FilePageNavigator
 
         //------------ ImageList Logic
 
-        FileIconStoreHolder FileIconStoreHolder() => _fisHolder = new FileIconStoreHolder(_source);
+        FileIconStoreHolder CreateFileIconStoreHolder() => _fisHolder = new FileIconStoreHolder(_source);
 
         private void FillCurrentImgList()
         {
@@ -199,7 +199,7 @@ namespace FilePageNavigator
                 var openDates = await actualStatSourceView.GroupByOpenDateAsync();
                 _openedFilesManager = new OpenedFilesManager(openDates);
             }
-            InitFileSorce(e.ChangeAfter);
+            ReInitFilesSource(e.ChangeAfter);
             if (_ucContainer != null)
                 _ucContainer.HideAndReset();
 
@@ -330,7 +330,7 @@ namespace FilePageNavigator
                 if (imProv.GetType() == typeof(HtmlImageProvider))
                 {
                     startProvTaskHtml = () => imProv.CreateThumbnail(curFilePath, new Size(96, 96));
-                    t = StartSTATask<Image>(startProvTaskHtml);
+                    t = StartSTATask(startProvTaskHtml);
                 }
                 else
                 {
@@ -361,7 +361,7 @@ namespace FilePageNavigator
                     {
                         if (e2.RowIndex == hitTest.RowIndex && e2.ColumnIndex == hitTest.ColumnIndex)
                         {
-                            await ShowToolTip(tooltipStr, t, Cursor.Position.X, Cursor.Position.Y + Cursor.Current.GetPrefferedHeight(), curFilePath);
+                            await ShowToolTip(tooltipStr, t, Cursor.Position.X, Cursor.Position.Y + Cursor.Current.GetRealHeight(), curFilePath);
                         }
 
                         else

@@ -1,15 +1,9 @@
-using AK.Logging;
 using AK.Utility;
-using AK.Utility.Scripting;
 using AK.Utility.Threading;
 using AK.WinForms.Utility.Extensions;
 using FilePageNavigator.Extensions;
 using FilePageNavigator.ImageProviders;
 using FilePageNavigator.Operations;
-using PlaneFileDistributor.Extensions;
-using SourceGrid;
-using SourceGrid.Cells.Controllers;
-using SourceGrid.Selection;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,12 +15,17 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using DevAge.Drawing;
 
 namespace FilePageNavigator
 {
     public partial class frmDirExplorer : Form
     {
+        public enum ImageSizeMode
+        {
+            Small,
+            Large
+        }
+
         private async void ReInitFilesSource(ucFileFolderDialog.ChangePathAfter mode)
         {
             btnRefresh.Enabled = false;
@@ -116,11 +115,11 @@ namespace FilePageNavigator
             // The image dictionary is filled once per dictionary and then marked, so switching
             // back to it skips the fill.
             if (!_dictHolder.IsDictFilled(_curImagesDict)) {
-                await FillImagesDict();
+                FillCurrentImgList();
                 _dictHolder.MarkAsFilled(_curImagesDict);
             }
 
-            await SetFilesImages();
+            await LoadFileIcons();
 
             if (_imageSizeMode == ImageSizeMode.Large)
             {
@@ -483,6 +482,56 @@ namespace FilePageNavigator
                         FreeMemory(TaskContinuationHelper.GetCurHelper());
                         count = 0;
                     }
+                }
+            });
+        }
+
+        async Task LoadFileIcons()
+        {
+            // These values are always replaced below; an unknown mode throws before any icon work
+            // starts.
+            int iconWidth = int.MinValue;
+            int iconHeight = int.MinValue;
+            switch(_imageSizeMode)
+            {
+                case ImageSizeMode.Small:
+                    iconWidth = 16;
+                    iconHeight = 16;
+                    break;
+                case ImageSizeMode.Large:
+                    iconWidth = 32;
+                    iconHeight = 32;
+                    break;
+                default:
+                    throw new NotImplementedException();
+
+            }
+            await Task.Run(() => {
+                try
+                {
+                    // Cached icons are looked up by the exact extension; a missing key throws, and
+                    // the catch below then ends both loops, so later files, including icon files,
+                    // keep no new image.
+                    foreach (var fiv in _source.Where(fiv => fiv.Ext != ".ico"))
+                    {
+                        var localFiv = fiv;
+                        Image image = _curImagesDict[localFiv.Ext];
+                        localFiv.Image = image;
+                    }
+
+                    // Icon files are drawn from their own associated icon rather than the cache,
+                    // scaled to the size chosen above.
+                    foreach (var fiv in _source.Where(fiv => fiv.Ext == ".ico"))
+                    {
+                        var localFiv = fiv;
+                        localFiv.Image = Icon.ExtractAssociatedIcon(localFiv.GetFullFileName(ucFolderDlgSource.PrevPath)).ToBitmap().ResizeImage(iconWidth, iconHeight);
+                    }
+
+                }
+                catch (Exception excF)
+                {
+                    
+                    
                 }
             });
         }

@@ -22,12 +22,6 @@ namespace FilePageNavigator
 {
     public partial class frmDirExplorer : Form
     {
-        public enum ImageSizeMode
-        {
-            Small,
-            Large
-        }
-
         async void ucFolderDlgSource_CurrentFolderPathChanged(object sender, EventArgs e)
         {
             using(var ct = new CancellationTokenSource())
@@ -89,55 +83,6 @@ namespace FilePageNavigator
                     
                 }
             }
-        }
-        async Task LoadFileIcons()
-        {
-            // These values are always replaced below; an unknown mode throws before any icon work
-            // starts.
-            int iconWidth = int.MinValue;
-            int iconHeight = int.MinValue;
-            switch(_imageSizeMode)
-            {
-                case ImageSizeMode.Small:
-                    iconWidth = 16;
-                    iconHeight = 16;
-                    break;
-                case ImageSizeMode.Large:
-                    iconWidth = 32;
-                    iconHeight = 32;
-                    break;
-                default:
-                    throw new NotImplementedException();
-
-            }
-            await Task.Run(() => {
-                try
-                {
-                    // Cached icons are looked up by the exact extension; a missing key throws, and
-                    // the catch below then ends both loops, so later files, including icon files,
-                    // keep no new image.
-                    foreach (var fiv in _source.Where(fiv => fiv.Ext != ".ico"))
-                    {
-                        var localFiv = fiv;
-                        Image image = _curImagesDict[localFiv.Ext];
-                        localFiv.Image = image;
-                    }
-
-                    // Icon files are drawn from their own associated icon rather than the cache,
-                    // scaled to the size chosen above.
-                    foreach (var fiv in _source.Where(fiv => fiv.Ext == ".ico"))
-                    {
-                        var localFiv = fiv;
-                        localFiv.Image = Icon.ExtractAssociatedIcon(localFiv.GetFullFileName(ucFolderDlgSource.PrevPath)).ToBitmap().ResizeImage(iconWidth, iconHeight);
-                    }
-
-                }
-                catch (Exception excF)
-                {
-                    
-                    
-                }
-            });
         }
 
         async void FrmDirExplorer_FormClosing(object sender, FormClosingEventArgs e)

@@ -173,7 +173,7 @@ namespace FilePageNavigator
               // Apply runs off the UI thread, while the AfterFileProcessed and FilesProcessRestart
               // handlers set control properties directly. The progress bar maximum is taken from
               // FilesBefore.Count.
-              await Task.Run( () => curOper.Apply() );
+              await Task.Run( () => curOper.Modify() );
             }
             catch ( OperationCanceledException )
             {
@@ -232,9 +232,9 @@ namespace FilePageNavigator
           if (curOper.ResultMsgs != null
               && curOper.ResultMsgs.Count > 0)
           {
-            resultMsgs.AddRange( curOper.ResultMsgs.Where( msg => msg.GetLogLevel() == LogLevel.INFO ) );
+            resultMsgs.AddRange( curOper.ResultMsgs.Where( IsErrorMessage ) );
             // Builds status text only when at least one message is visible.
-            if ( curOper.ResultMsgs.Where( msg => msg.IsVisibleMsg() ).Select( msg => msg.GetResultMessageText() ).Count() > 0 )
+            if ( curOper.ResultMsgs.Where( IsInfoMessage ).Select( GetResultMessageText ).Count() > 0 )
             {
               var msgText = resultMsgsBuilder.GetMsgText( curOper.ResultMsgs, curOper );
               resultPaths.Add( msgText );
@@ -430,8 +430,8 @@ namespace FilePageNavigator
     #region Private data and methods
 
     /// <summary>
-    /// Switching view resets the image size to Small and cancels any running thumbnail loads before
-    /// the files are redrawn. This is skipped while loading, or when ManageCheckedItems rejects the
+    /// Switching view sets the image size of the checked button and cancels any running thumbnail
+    /// loads before the files are redrawn. This is skipped while loading, or when ManageCheckedItems rejects the
     /// button.
     /// </summary>
     private async void ManageCheckedItemsAndUpdateFilesList(object sender, EventArgs e)
@@ -441,7 +441,7 @@ namespace FilePageNavigator
       ToolStripButton cmd = (ToolStripButton)sender;
       if (!ManageCheckedItems(cmd))
         return;
-      _imageSizeMode = ImageSizeMode.Small;
+      _imageSizeMode = cmd == toolStripButtonThumbnail ? ImageSizeMode.Large : ImageSizeMode.Small;
       try
       {
         if (IsThumbnailTaskRunning())

@@ -44,6 +44,8 @@ namespace FilePageNavigator
         ImagesDictFactoryHolder _dictHolder = new ImagesDictFactoryHolder();
         ImagesConcDictionary _curImagesDict = null;
         FileIconStoreHolder _fisHolder = null;
+        // Only names a property of the file rows; never dereferenced.
+        FileIconView defFileIcon = null;
 
         ConfirmType DefConfirmType = ConfirmType.NoCheckError;
 
@@ -99,11 +101,11 @@ namespace FilePageNavigator
         private readonly object _locker = new object();
         ManualResetEventSlim _allTaskImageWasIni = new ManualResetEventSlim(false);
 
-        frmCommandProgress _frmCommandProgress;
         bool _signal;
         bool _refreshCancelSignal = false;
 
         FolderPathReplacer _pathReplacer;
+        private string _curAppliedDirPath;
 
         private List<DataGridViewRow> _rowsBuffer;
         private string _bufferText;
@@ -195,13 +197,13 @@ namespace FilePageNavigator
 
             // The history buttons change the path through CanChangePath, so pending commands are
             // confirmed before navigating back or forward.
-            NavButtonsHistoryMediator navMediator = new NavButtonsHistoryMediator(
+            navMediator = new NavButtonsHistoryMediator(
                                         toolStripSplitButtonNavBack,
                                         toolStripSplitButtonNavForward,
                                                     path => ucFolderDlgSource.ChangePath(path),
                                                     () => CanChangePath());
             ucFolderDlgSource.AfterPathChanged += 
-                                             new EventHandler<ucFileFolderDialog.AfterPathChangedEventArgs>(navMediator.AfterPathChanged);
+                                             new EventHandler<ucFileFolderDialog.AfterPathChangedEventArgs>(cmbDirList_SelectedIndexChanged);
 
             ucFolderDlgSource.AfterEnter += (s, e) => { SetFileGridFocus(); };
 
@@ -219,6 +221,7 @@ namespace FilePageNavigator
             // Runs before every path change, while the current folder is still the active one.
             ucFolderDlgSource.BeforePathChange += 
                                    (s, e) => { MainFormHelper.OpenWriteLockIfOpenedFile(this); };
+            ucFolderDlgSource.BeforePathChange += ucFolderDlgSourcePathString_Validating;
             
             EnsureOperationDataSourceExists();
 

@@ -713,7 +713,7 @@ namespace FilePageNavigator
             this.toolStripButtonApply.Size = new System.Drawing.Size(78, 22);
             this.toolStripButtonApply.Text = "Применить";
             this.toolStripButtonApply.ToolTipText = "Применить все команды";
-            this.toolStripButtonApply.Click += new System.EventHandler(this.toolStripButtonApply_Click);
+            this.toolStripButtonApply.Click += new System.EventHandler(this.CmdApply_Click);
             // 
             // toolStripButtonAbout
             // 
