@@ -15,7 +15,8 @@ namespace FilePageNavigator.ImageProviders
             Html = 2,
             Pdf = 3,
             Icon = 4,
-            Large = 5
+            Large = 5,
+            Jpeg = 6
         }
         /// <summary>
         /// Expects the extension without a dot and compares it case-insensitively. Unknown
@@ -36,8 +37,9 @@ namespace FilePageNavigator.ImageProviders
                 case "aspx":
                 case "asp":
                     return ProviderType.Html;
-                case "pdf":
                 case "jpg":
+                    return ProviderType.Jpeg;
+                case "pdf":
                 case "png":
                 case "gif":
                 case "bmp":
@@ -70,6 +72,7 @@ namespace FilePageNavigator.ImageProviders
                     ipb = new HtmlImageProvider(1, new Size(800, 600));
                     break;
                 case ProviderType.Pdf:
+                case ProviderType.Jpeg:
                     ipb = new PdfImageProvider();
                     break;
                 case ProviderType.Icon:
