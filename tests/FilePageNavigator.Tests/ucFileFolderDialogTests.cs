@@ -27,7 +27,7 @@ namespace FilePageNavigator.Tests
                 Assert.True(dlg.ChangePath(books));
                 Assert.Equal(books, dlg.PrevPath);
                 Assert.Contains(books, dlg.StoredPaths);
-                Assert.Equal(new[] { ucFileFolderDialog.ChangePathAfter.Ready }, changes);
+                Assert.Equal(ucFileFolderDialog.ChangePathAfter.Ready, Assert.Single(changes));
 
                 dlg.BeforePathChange += (s, e) => e.Cancel = true;
                 Assert.False(dlg.ChangePath(tmp.Path));
