@@ -12,13 +12,7 @@ using System.Windows.Forms;
 
 using AK.Data;
 using AK.Utility;
-using AK.Utility.Configuration;
-using AK.Utility.Environment;
-using AK.Utility.EnumerationExtensions;
-using AK.Utility.Log;
 using AK.Utility.PropertyNameExtensions;
-using AK.Utility.Reflection;
-using AK.Utility.TransparentController;
 using AK.Utility.Threading;
 using AK.WinForms.Messages;
 using AK.WinForms.Utility.UserControls;
@@ -26,27 +20,11 @@ using AK.WinForms.Utility.Sort;
 using AK.WinForms.Utility.ControlUtils;
 
 using FilePageNavigator.Operations;
-using FilePageNavigator.UI;
-using FilePageNavigator.UI.TargetFolders.Model;
 using FilePageNavigator.Extensions;
-using FilePageNavigator.Sorting;
-using FilePageNavigator.Filtering;
-using FilePageNavigator.Filters;
-using FilePageNavigator.Filters.Model;
-using FilePageNavigator.Manager;
-using FilePageNavigator.Wrappers;
 using FilePageNavigator.Properties;
-using FilePageNavigator.UI.Model;
 using FilePageNavigator.Common;
-using FilePageNavigator.HtmlRender;
 using FilePageNavigator.ImageProviders;
 using FilePageNavigator.Utils;
-using FilePageNavigator.Validation;
-using FilePageNavigator.Manager.Model;
-using FilePageNavigator.UI.TargetFolders;
-using FilePageNavigator.UI.TargetFolders.Filters;
-using FilePageNavigator.IntFilter.Model;
-using FilePageNavigator.Export;
 
 
 namespace FilePageNavigator

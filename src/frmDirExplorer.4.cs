@@ -1,14 +1,10 @@
 using AK.Data;
 using AK.Utility;
-using AK.Utility.ReflectExtensions;
 using AK.WinForms.Messages;
 using AK.WinForms.Utility.Extensions;
 using AK.WinForms.Utility.Sort;
 using AK.WinForms.Utility.UserControls;
-using FilePageNavigator.AppExtensions;
 using FilePageNavigator.Common;
-using FilePageNavigator.Core.HandlerFactories;
-using FilePageNavigator.HandlersFactories;
 using FilePageNavigator.Operations;
 using FilePageNavigator.Properties;
 using FilePageNavigator.Utils;
@@ -22,15 +18,9 @@ using System.Linq;
 using System.ComponentModel;
 using System.Threading;
 using System.Threading.Tasks;
-using AK.WinForms.Utility.Components;
-using AK.Utility.TupleExtensions;
-using AK.Application;
 using FilePageNavigator.Extensions;
 using AK.Utility.PropertyNameExtensions;
-using FilePageNavigator.Operations.PropHolders;
 using static FilePageNavigator.Extensions.ToolStripMenuItemHelper;
-using FilePageNavigator.StatHolders;
-using FilePageNavigator.Comparers;
 
 namespace FilePageNavigator
 {

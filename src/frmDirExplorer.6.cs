@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using AK.WinForms.Messages;
 using FilePageNavigator.Operations;
-using FilePageNavigator.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -16,7 +15,6 @@ using FilePageNavigator.FileIconStores;
 using FilePageNavigator.ImageProviders;
 using FilePageNavigator.Utils;
 using FilePageNavigator.Extensions;
-using FilePageNavigator.AppExtensions;
 
 namespace FilePageNavigator
 {

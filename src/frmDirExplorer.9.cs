@@ -10,18 +10,9 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using FilePageNavigator.Short2Full;
-using AK.Shell;
-using AK.Utility.Xml;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using FilePageNavigator.OperationsOnFiles;
-using AK.WinForms.Jumps;
-using AK.WinForms.Controls;
 using System.Drawing;
-using AK.WinForms.Controls.Icons;
-using AK.Data.Short2Full;
-using AK.Utility.Searching;
 using AK.Data;
 
 namespace FilePageNavigator
