@@ -47,4 +47,19 @@ namespace FilePageNavigator
                 return true;
         }
     }
+
+    /// <summary>
+    /// The card's confirmation flag and its action on a match, bound to the command.
+    /// </summary>
+    class BindingsOperation : Bindings
+    {
+        public BindingsOperation(IOperCard card)
+        {
+            Add(card.ucNeedConfirmOper, "NeedConfirm", () => card.ucNeedConfirmOper.NeedCheck,
+                v => card.ucNeedConfirmOper.NeedCheck = (bool)v);
+            // With no action chosen the command reports an error on a match.
+            Add(card.cmbConfirmType, "ConfType", () => card.cmbConfirmType.SelectedValue ?? ConfirmType.NoCheckError,
+                v => card.cmbConfirmType.SelectedValue = v);
+        }
+    }
 }

@@ -80,4 +80,16 @@ namespace FilePageNavigator
             return true;
         }
     }
+
+    /// <summary>
+    /// The card's alias and path, bound to the folder.
+    /// </summary>
+    class BindingsTargetFolder : Bindings
+    {
+        public BindingsTargetFolder(IFolderCard card)
+        {
+            Add(card.txtAlias, "Alias", () => card.txtAlias.Text, v => card.txtAlias.Text = (string)v);
+            Add(card.ucFDPath, "Path", () => card.ucFDPath.Path, v => card.ucFDPath.Path = (string)v);
+        }
+    }
 }

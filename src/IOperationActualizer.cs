@@ -21,4 +21,21 @@ namespace FilePageNavigator
 
         void SetFocus();
     }
+
+    /// <summary>
+    /// An edit made on a card; Reason tells the kind where the card names one.
+    /// </summary>
+    public class ActualizerAfterChangeEventArgs : EventArgs
+    {
+        public ActualizerAfterChangeEventArgs()
+        {
+        }
+
+        public ActualizerAfterChangeEventArgs(int reason)
+        {
+            Reason = reason;
+        }
+
+        public int Reason { get; private set; }
+    }
 }

@@ -72,5 +72,15 @@ namespace FilePageNavigator
         {
             return base.Equals(other);
         }
+
+        /// <summary>
+        /// Takes the alias, path and tags of another view, as when an edit is undone.
+        /// </summary>
+        public void CopyPropertiesFrom(TargetFolderView other)
+        {
+            Alias = other.Alias;
+            Path = other.Path;
+            Tags = other.Tags;
+        }
     }
 }

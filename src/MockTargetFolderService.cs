@@ -46,6 +46,14 @@ namespace FilePageNavigator
 			return new List<TargetFolderView>() { new TargetFolderView() { Alias = "Книги по работе", Path = @"C:\Help\Books\" }, new TargetFolderView() { Alias = "Мое",  Path = @"C:\Мое" } };
 		}
 
+        public List<TargetFolderView> GetAllViewsReadOnly()
+        {
+            return GetAllViews();
+        }
+
+        public void DelTags(IEnumerable<int> tagsIds)
+        { throw new NotImplementedException(); }
+
         public int Delete(TargetFolderView item)
         { throw new NotImplementedException(); }
 

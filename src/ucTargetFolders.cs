@@ -12,7 +12,6 @@ using System.ComponentModel;
 using FilePageNavigator.Utils;
 using System.IO;
 using System.Diagnostics;
-using FilePageNavigator.Services;
 using AK.WinForms.Utility.Sort;
 using System.Drawing;
 using FilePageNavigator.Properties;
@@ -534,7 +533,7 @@ namespace FilePageNavigator
                 return;
             TargetFolderView tfv = (TargetFolderView)selGridTargetFolder.DataGrid.CurrentRow.DataBoundItem;
             frmFolder frm = new frmFolder(tfv,_tFolderSource, _folderTagService);
-            frm.Icon = OperationUtils.GetIconFromImage(toolStripButtonEditFolder);
+            frm.Icon = ToolStripMenuItemHelper.GetIconFromImage(toolStripButtonEditFolder);
             // Only an OK result saves. A changed path goes through the optional replacer before
             // SaveChanges. On cancel, values the dialog may already have written to the bound
             // object are rolled back from frm.IniObj.
@@ -577,7 +576,7 @@ namespace FilePageNavigator
         }
         private void toolStripButtonAddFolder_Click(object sender, EventArgs e)
         {
-            AddFolder(OperationUtils.GetIconFromImage((ToolStripItem)sender));
+            AddFolder(ToolStripMenuItemHelper.GetIconFromImage((ToolStripItem)sender));
         }
         private void AddFolder(Icon formIcon)
         {
@@ -718,7 +717,7 @@ namespace FilePageNavigator
 
         private void toolStripButtonTags_Click(object sender, EventArgs e)
         {
-            Icon icon = OperationUtils.GetIconFromImage((ToolStripItem)sender);
+            Icon icon = ToolStripMenuItemHelper.GetIconFromImage((ToolStripItem)sender);
             DynPlaceableSelGridControlFolder dpcSGF = new DynPlaceableSelGridControlFolder(this._folderTagService,
                 "Name", ListSortDirection.Ascending, new FormFolderTagModifier(icon,this._folderTagService));
             dpcSGF.SelectedInfoVisible = false;
