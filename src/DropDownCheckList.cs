@@ -75,6 +75,7 @@ namespace FilePageNavigator
 
         public void ShowDropDown()
         {
+            _list.Font = Font;
             _list.MaximumSize = ControlSize;
             _list.Size = new Size(Math.Max(Width, DropSize.Width), DropSize.Height);
             _popup.Items[0].Size = _list.Size;

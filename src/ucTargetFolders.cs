@@ -16,6 +16,7 @@ using AK.WinForms.Utility.Sort;
 using System.Drawing;
 using FilePageNavigator.Properties;
 using AK.Utility.ExpressionsExtensions;
+using AK.Utility.PropertyNameExtensions;
 using System.Linq.Expressions;
 
 namespace FilePageNavigator
@@ -156,9 +157,10 @@ namespace FilePageNavigator
             _folderHandler = new DataGridUserDelRowHandler(selGridTargetFolder.DataGrid,"папки");
             _delSaver.AfterDelAndSaved += (s, e2) =>
             {
-                // The delete saver hands back the new source list; it replaces the field before
-                // the grid is rebuilt, so filters apply to the reduced list.
-                _tFolderSource = e2.NewSource.Cast<TargetFolderView>().ToList();
+                // The delete saver hands back the service's new source list; the field takes that
+                // same list before the grid is rebuilt, so filters apply to the reduced list and a
+                // folder added later is saved with it.
+                _tFolderSource = (List<TargetFolderView>)e2.NewSource;
                 ReInitFolderGridOnTags();
                 EmitEvents(e2.DelItems);
                 if (_mode == Mode.Lookup || _mode==Mode.Operation)
