@@ -88,7 +88,7 @@ namespace FilePageNavigator
         }
 
         /// <summary>
-        /// Replaces the items with the pairs (value, text), none ticked.
+        /// Replaces the items with the pairs (value, text), none ticked; the box's text stays.
         /// </summary>
         public void InitializeFromTuples(IEnumerable<Tuple<int, string>> items)
         {
@@ -97,7 +97,6 @@ namespace FilePageNavigator
             {
                 _list.Items.Add(new DropDownCheckListItem(t.Item2, t.Item1));
             }
-            UpdateText();
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using AK.Utility;
 using AK.WinForms.Messages;
+using AK.WinForms.Utility.Extensions;
 using FilePageNavigator.Operations;
 
 namespace FilePageNavigator
@@ -31,9 +32,7 @@ namespace FilePageNavigator
             Text = operation.Name;
             var types = confirmTypes ?? EnumHelper.GetEnumDescriptionsSource<ConfirmType>()
                 .Where(t => t.Item2 != String.Empty && t.Item1 != ConfirmType.NoCheckError).Select(t => t.Item1).ToList();
-            cmbConfirmType.DisplayMember = "Item2";
-            cmbConfirmType.ValueMember = "Item1";
-            cmbConfirmType.DataSource = types.Select(t => Tuple.Create(t, EnumHelper.GetEnumDescriptionByValue(t))).ToList();
+            cmbConfirmType.SetComboTupleSource(types.Select(t => Tuple.Create(t, EnumHelper.GetEnumDescriptionByValue(t))).ToList());
             ucNeedConfirmOper.AfterChanged += (s, e) => SetConfirmTypeEnabled();
             _controller = new ControllerOperation(new BindingsOperation(this), operation);
             SetConfirmTypeEnabled();

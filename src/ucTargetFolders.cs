@@ -406,7 +406,7 @@ namespace FilePageNavigator
                 try
                 {
                     _inActualize = true;
-                    dropDownCheckList1.CheckItems(o => _operation.Tags.Contains((int)((DropDownCheckListItem)o).Value), false);
+                    dropDownCheckList1.CheckItems(o => _operation.Tags.Contains((int)((DropDownCheckListItem)o).Value), true);
                     ReInitFolderGridOnTags();
                     // Actualize runs once per operation switch; the flag keeps the handler from
                     // being attached a second time.
@@ -816,7 +816,7 @@ namespace FilePageNavigator
             try
             {
                 _inActualize = true;
-                dropDownCheckList1.CheckItems(o => oper.Tags.Contains((int)((DropDownCheckListItem)o).Value), false);
+                dropDownCheckList1.CheckItems(o => oper.Tags.Contains((int)((DropDownCheckListItem)o).Value), true);
             }
             finally
             {

@@ -8,6 +8,9 @@ using FilePageNavigator.Operations;
 using FilePageNavigator.Utils;
 using Xunit;
 
+// The tests show forms and answer their dialogs through Application.OpenForms: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FilePageNavigator.Tests
 {
     /// <summary>
