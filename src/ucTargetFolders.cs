@@ -12,11 +12,11 @@ using System.ComponentModel;
 using FilePageNavigator.Utils;
 using System.IO;
 using System.Diagnostics;
-using FilePageNavigator.Services;
 using AK.WinForms.Utility.Sort;
 using System.Drawing;
 using FilePageNavigator.Properties;
 using AK.Utility.ExpressionsExtensions;
+using AK.Utility.PropertyNameExtensions;
 using System.Linq.Expressions;
 
 namespace FilePageNavigator
@@ -157,9 +157,10 @@ namespace FilePageNavigator
             _folderHandler = new DataGridUserDelRowHandler(selGridTargetFolder.DataGrid,"папки");
             _delSaver.AfterDelAndSaved += (s, e2) =>
             {
-                // The delete saver hands back the new source list; it replaces the field before
-                // the grid is rebuilt, so filters apply to the reduced list.
-                _tFolderSource = e2.NewSource.Cast<TargetFolderView>().ToList();
+                // The delete saver hands back the service's new source list; the field takes that
+                // same list before the grid is rebuilt, so filters apply to the reduced list and a
+                // folder added later is saved with it.
+                _tFolderSource = (List<TargetFolderView>)e2.NewSource;
                 ReInitFolderGridOnTags();
                 EmitEvents(e2.DelItems);
                 if (_mode == Mode.Lookup || _mode==Mode.Operation)
@@ -405,7 +406,7 @@ namespace FilePageNavigator
                 try
                 {
                     _inActualize = true;
-                    dropDownCheckList1.CheckItems(o => _operation.Tags.Contains((int)((DropDownCheckListItem)o).Value), false);
+                    dropDownCheckList1.CheckItems(o => _operation.Tags.Contains((int)((DropDownCheckListItem)o).Value), true);
                     ReInitFolderGridOnTags();
                     // Actualize runs once per operation switch; the flag keeps the handler from
                     // being attached a second time.
@@ -534,7 +535,7 @@ namespace FilePageNavigator
                 return;
             TargetFolderView tfv = (TargetFolderView)selGridTargetFolder.DataGrid.CurrentRow.DataBoundItem;
             frmFolder frm = new frmFolder(tfv,_tFolderSource, _folderTagService);
-            frm.Icon = OperationUtils.GetIconFromImage(toolStripButtonEditFolder);
+            frm.Icon = ToolStripMenuItemHelper.GetIconFromImage(toolStripButtonEditFolder);
             // Only an OK result saves. A changed path goes through the optional replacer before
             // SaveChanges. On cancel, values the dialog may already have written to the bound
             // object are rolled back from frm.IniObj.
@@ -577,7 +578,7 @@ namespace FilePageNavigator
         }
         private void toolStripButtonAddFolder_Click(object sender, EventArgs e)
         {
-            AddFolder(OperationUtils.GetIconFromImage((ToolStripItem)sender));
+            AddFolder(ToolStripMenuItemHelper.GetIconFromImage((ToolStripItem)sender));
         }
         private void AddFolder(Icon formIcon)
         {
@@ -718,7 +719,7 @@ namespace FilePageNavigator
 
         private void toolStripButtonTags_Click(object sender, EventArgs e)
         {
-            Icon icon = OperationUtils.GetIconFromImage((ToolStripItem)sender);
+            Icon icon = ToolStripMenuItemHelper.GetIconFromImage((ToolStripItem)sender);
             DynPlaceableSelGridControlFolder dpcSGF = new DynPlaceableSelGridControlFolder(this._folderTagService,
                 "Name", ListSortDirection.Ascending, new FormFolderTagModifier(icon,this._folderTagService));
             dpcSGF.SelectedInfoVisible = false;
@@ -815,7 +816,7 @@ namespace FilePageNavigator
             try
             {
                 _inActualize = true;
-                dropDownCheckList1.CheckItems(o => oper.Tags.Contains((int)((DropDownCheckListItem)o).Value), false);
+                dropDownCheckList1.CheckItems(o => oper.Tags.Contains((int)((DropDownCheckListItem)o).Value), true);
             }
             finally
             {
