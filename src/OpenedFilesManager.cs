@@ -27,6 +27,17 @@ namespace FilePageNavigator
                 _openedFilesWithDates.Add(fileName, dateTime);
         }
 
+        /// <summary>
+        /// Marks the file as opened at that time and recolours the grid's rows by the chosen date
+        /// filter.
+        /// </summary>
+        public void AddToOpenedAndRefreshGrid(DataGridPropsDepend dataGridPropsDepend, string fileName, DateTime dateTime,
+            OpenedFilesDatesToTypeHolder typeHolder)
+        {
+            AddToOpenedFile(fileName, dateTime);
+            dataGridPropsDepend.OnOpenedFilesDatesType(this, typeHolder);
+        }
+
         public bool IsMatch(string fileName, OpenDateType openDateType, int days)
         {
             switch (openDateType)

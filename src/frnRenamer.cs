@@ -73,31 +73,6 @@ namespace FilePageNavigator
             uc.AfterUp += (s, e) => rnCont.MoveControlsStartWithDown((Control)s);
             return uc;
         }
-        /// <summary>
-        /// Removes the last two controls (the marker panel and the button), inserts a new holder of
-        /// the chosen type and appends a fresh button.
-        /// </summary>
-        private void AddButton()
-        {
-            rnCont.AddControl(new Panel() { Height = 1, Width = 1, BackColor = Color.Red }, true);
-            var button = GetButton();
-            button.Click += (s, e2) =>
-            {
-                var r = new frmChooseRenameType();
-                if (r.ShowDialog() == DialogResult.OK)
-                {
-                    rnCont.RemoveLastControl();
-                    rnCont.RemoveLastControl();
-                    rnCont.SetLastControlBreak();
-                    var u = new ucRenameHolder();
-                    rnCont.AddHolder(u, false);
-                    u.RnType = r.RnType;
-                    AddButton();
-                }
-
-            };
-            rnCont.AddControl(button, true);
-        }
         public static Button GetButton()
         {
             var button = new Button()

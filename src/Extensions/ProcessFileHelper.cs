@@ -10,7 +10,7 @@ namespace FilePageNavigator.Extensions
         /// Errors are returned rather than thrown, so callers can gather them into one report; null
         /// means the file was started.
         /// </summary>
-        public static async Task<Exception> OpenFile(string fullFileName)
+        public static async Task<Exception> OpenFile(this string fullFileName)
         {
             try
             {
