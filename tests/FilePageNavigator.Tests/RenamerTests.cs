@@ -5,7 +5,6 @@ using Xunit;
 
 namespace FilePageNavigator.Tests
 {
-    [Collection("WinForms")]
     public class RenamerTests
     {
         [Fact]
