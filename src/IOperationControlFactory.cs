@@ -7,6 +7,19 @@ using System.Windows.Forms;
 
 namespace FilePageNavigator
 {
+    public interface IOperationControlFactory
+    {
+        /// <summary>
+        /// should return a new Control element
+        /// </summary>
+        Control GetControl(OperationBase opBase);
+
+        /// <summary>
+        /// should return a type of return object of GetControl methos
+        /// </summary>
+        Type GetControlType(OperationBase opBase);
+    }
+
     /// <summary>
     /// Maps each operation's exact runtime type to a pair of functions. Item1 builds a new control,
     /// and Item2 reports its type without building one.

@@ -33,15 +33,4 @@ namespace FilePageNavigator
 
     }
 
-    /// <summary>
-    /// FormatSize as an extension (a converter class cannot hold one): 1536L.FormatSize(...).
-    /// </summary>
-    public static class SizeTypeConverterExtension
-    {
-        public static string FormatSize<T>(this T size, SizeFormat format) where T : struct
-        {
-            return SizeTypeConverter.FormatSize(size, format);
-        }
-    }
-
 }

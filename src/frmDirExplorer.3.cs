@@ -12,6 +12,7 @@ using System.Windows.Forms;
 
 using AK.Data;
 using AK.Utility;
+using AK.Utility.EnumerationExtensions;
 using AK.Utility.PropertyNameExtensions;
 using AK.Utility.Threading;
 using AK.WinForms.Messages;
@@ -21,6 +22,7 @@ using AK.WinForms.Utility.ControlUtils;
 
 using FilePageNavigator.Operations;
 using FilePageNavigator.Extensions;
+using FilePageNavigator.FileIconStores;
 using FilePageNavigator.Properties;
 using FilePageNavigator.Common;
 using FilePageNavigator.ImageProviders;

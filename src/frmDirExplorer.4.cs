@@ -1,5 +1,6 @@
 using AK.Data;
 using AK.Utility;
+using AK.Utility.ReflectExtensions;
 using AK.WinForms.Messages;
 using AK.WinForms.Utility.Extensions;
 using AK.WinForms.Utility.Sort;

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using AK.WinForms.Utility;
+using AK.WinForms.Utility.Extensions;
 using System.Threading.Tasks;
 using AK.Utility;
 using AK.Utility.PropertyNameExtensions;
@@ -349,7 +350,7 @@ namespace FilePageNavigator
                 try
                 {
                     var tooltipStr = ((FileIconView) ((DataGridView) s).Rows[e2.RowIndex].DataBoundItem).Name + Environment.NewLine +
-                                     fi.Length.FormatSize(SizeFormat.Dynamic);
+                                     SizeTypeConverter.FormatSize(fi.Length, SizeFormat.Dynamic);
                     // The cursor may have moved during the delay and the thumbnail start, so the
                     // tooltip is shown only when the cell under the cursor is still the hovered
                     // cell; any other cell hides the tooltip.

@@ -2,6 +2,7 @@ using AK.Utility;
 using AK.Utility.Threading;
 using AK.WinForms.Utility.Extensions;
 using FilePageNavigator.Extensions;
+using FilePageNavigator.FileIconStores;
 using FilePageNavigator.ImageProviders;
 using FilePageNavigator.Operations;
 using System;

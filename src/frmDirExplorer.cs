@@ -6,6 +6,7 @@ using AK.WinForms.Utility.FormHelpers;
 using AK.WinForms.Utility.UserControls;
 using FilePageNavigator.Common;
 using FilePageNavigator.Extensions;
+using FilePageNavigator.FileIconStores;
 using FilePageNavigator.Operations;
 using FilePageNavigator.Properties;
 using FilePageNavigator.Utils;
@@ -92,6 +93,7 @@ namespace FilePageNavigator
         bool _refreshCancelSignal = false;
 
         FolderPathReplacer _pathReplacer;
+        NavButtonsHistoryMediator navMediator;
         private string _curAppliedDirPath;
 
         private List<DataGridViewRow> _rowsBuffer;

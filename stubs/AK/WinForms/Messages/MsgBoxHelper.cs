@@ -40,6 +40,11 @@ namespace AK.WinForms.Messages
             return MessageBox.Show(text, "Вопрос", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         }
 
+        public static DialogResult QuestionSimpleOkCancel(string text)
+        {
+            return MessageBox.Show(text, "Вопрос", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+        }
+
         /// <summary>
         /// "Вы действительно хотите {what}?", with the ending on the next line when given.
         /// </summary>

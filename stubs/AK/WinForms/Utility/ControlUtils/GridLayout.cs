@@ -17,6 +17,7 @@ namespace AK.WinForms.Utility.ControlUtils
         public GridLayout(DataGridView grid)
         {
             _grid = grid;
+            GridColumnsKeeper.Keep(grid);
         }
 
         public ColumnLayout GetColumnLayout(string columnName)

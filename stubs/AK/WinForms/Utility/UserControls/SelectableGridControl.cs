@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using AK.Utility;
+using AK.WinForms.Utility.ControlUtils;
 using AK.WinForms.Utility.Sort;
 
 namespace AK.WinForms.Utility.UserControls
@@ -51,6 +52,7 @@ namespace AK.WinForms.Utility.UserControls
             _lblSelectedInfo = new Label { Dock = DockStyle.Bottom, Height = 18, AutoEllipsis = true, Name = "lblSelectedInfo" };
             Controls.Add(_grid);
             Controls.Add(_lblSelectedInfo);
+            GridColumnsKeeper.Keep(_grid);
 
             _grid.CurrentCellDirtyStateChanged += (s, e) =>
             {
@@ -170,22 +172,7 @@ namespace AK.WinForms.Utility.UserControls
                 if (SelectManagerReinitialization)
                     foreach (var item in source) item.Checked = false;
                 Source = source;
-                // The grid makes its columns anew for each list; they keep the layout of the old ones.
-                var layout = _grid.Columns.Cast<DataGridViewColumn>().ToList();
                 _grid.DataSource = bindingList;
-                foreach (var old in layout.OrderBy(c => c.DisplayIndex))
-                {
-                    var column = _grid.Columns[old.Name];
-                    if (column == null || column == old) continue;
-                    column.HeaderText = old.HeaderText;
-                    column.Width = old.Width;
-                    column.Visible = old.Visible;
-                    column.ReadOnly = old.ReadOnly;
-                    column.DefaultCellStyle = old.DefaultCellStyle;
-                    column.HeaderCell.Style = old.HeaderCell.Style;
-                    if (old.DisplayIndex < _grid.Columns.Count)
-                        column.DisplayIndex = old.DisplayIndex;
-                }
                 var check = _grid.Columns[CheckedColumn];
                 if (check != null)
                 {
