@@ -4,11 +4,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using AK.WinForms.Messages;
 using FilePageNavigator.Operations;
-using FilePageNavigator.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using AK.WinForms.Utility;
+using AK.WinForms.Utility.Extensions;
 using System.Threading.Tasks;
 using AK.Utility;
 using AK.Utility.PropertyNameExtensions;
@@ -16,7 +16,6 @@ using FilePageNavigator.FileIconStores;
 using FilePageNavigator.ImageProviders;
 using FilePageNavigator.Utils;
 using FilePageNavigator.Extensions;
-using FilePageNavigator.AppExtensions;
 
 namespace FilePageNavigator
 {
@@ -133,7 +132,7 @@ namespace FilePageNavigator
 
         //------------ ImageList Logic
 
-        FileIconStoreHolder FileIconStoreHolder() => _fisHolder = new FileIconStoreHolder(_source);
+        FileIconStoreHolder CreateFileIconStoreHolder() => _fisHolder = new FileIconStoreHolder(_source);
 
         private void FillCurrentImgList()
         {
@@ -199,7 +198,7 @@ namespace FilePageNavigator
                 var openDates = await actualStatSourceView.GroupByOpenDateAsync();
                 _openedFilesManager = new OpenedFilesManager(openDates);
             }
-            InitFileSorce(e.ChangeAfter);
+            ReInitFilesSource(e.ChangeAfter);
             if (_ucContainer != null)
                 _ucContainer.HideAndReset();
 
@@ -330,7 +329,7 @@ namespace FilePageNavigator
                 if (imProv.GetType() == typeof(HtmlImageProvider))
                 {
                     startProvTaskHtml = () => imProv.CreateThumbnail(curFilePath, new Size(96, 96));
-                    t = StartSTATask<Image>(startProvTaskHtml);
+                    t = StartSTATask(startProvTaskHtml);
                 }
                 else
                 {
@@ -351,7 +350,7 @@ namespace FilePageNavigator
                 try
                 {
                     var tooltipStr = ((FileIconView) ((DataGridView) s).Rows[e2.RowIndex].DataBoundItem).Name + Environment.NewLine +
-                                     fi.Length.FormatSize(SizeFormat.Dynamic);
+                                     SizeTypeConverter.FormatSize(fi.Length, SizeFormat.Dynamic);
                     // The cursor may have moved during the delay and the thumbnail start, so the
                     // tooltip is shown only when the cell under the cursor is still the hovered
                     // cell; any other cell hides the tooltip.
@@ -361,7 +360,7 @@ namespace FilePageNavigator
                     {
                         if (e2.RowIndex == hitTest.RowIndex && e2.ColumnIndex == hitTest.ColumnIndex)
                         {
-                            await ShowToolTip(tooltipStr, t, Cursor.Position.X, Cursor.Position.Y + Cursor.Current.GetPrefferedHeight(), curFilePath);
+                            await ShowToolTip(tooltipStr, t, Cursor.Position.X, Cursor.Position.Y + Cursor.Current.GetRealHeight(), curFilePath);
                         }
 
                         else

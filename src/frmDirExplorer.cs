@@ -1,27 +1,15 @@
 using AK.Data;
 using AK.Utility;
-using AK.Utility.BaseTypes;
-using AK.Utility.Dump;
-using AK.Utility.FileWrapper;
-using AK.Utility.IOExtentions;
 using AK.Utility.Threading;
 using AK.WinForms.Messages;
-using AK.WinForms.Utility.Decorators;
-using AK.WinForms.Utility.EventHelpers;
 using AK.WinForms.Utility.FormHelpers;
-using AK.WinForms.Utility.ToolStripHelpers;
-using AK.WinForms.Utility.UIHelpers;
 using AK.WinForms.Utility.UserControls;
 using FilePageNavigator.Common;
-using FilePageNavigator.CustomImageRenamers;
 using FilePageNavigator.Extensions;
+using FilePageNavigator.FileIconStores;
 using FilePageNavigator.Operations;
 using FilePageNavigator.Properties;
-using FilePageNavigator.SettingServices;
-using FilePageNavigator.SpecFilters;
 using FilePageNavigator.Utils;
-using FilePageNavigator.Utils.DataGrid.UIHelpers;
-using FilePageNavigator.Validation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -44,6 +32,8 @@ namespace FilePageNavigator
         ImagesDictFactoryHolder _dictHolder = new ImagesDictFactoryHolder();
         ImagesConcDictionary _curImagesDict = null;
         FileIconStoreHolder _fisHolder = null;
+        // Only names a property of the file rows; never dereferenced.
+        FileIconView defFileIcon = null;
 
         ConfirmType DefConfirmType = ConfirmType.NoCheckError;
 
@@ -99,11 +89,12 @@ namespace FilePageNavigator
         private readonly object _locker = new object();
         ManualResetEventSlim _allTaskImageWasIni = new ManualResetEventSlim(false);
 
-        frmCommandProgress _frmCommandProgress;
         bool _signal;
         bool _refreshCancelSignal = false;
 
         FolderPathReplacer _pathReplacer;
+        NavButtonsHistoryMediator navMediator;
+        private string _curAppliedDirPath;
 
         private List<DataGridViewRow> _rowsBuffer;
         private string _bufferText;
@@ -195,13 +186,13 @@ namespace FilePageNavigator
 
             // The history buttons change the path through CanChangePath, so pending commands are
             // confirmed before navigating back or forward.
-            NavButtonsHistoryMediator navMediator = new NavButtonsHistoryMediator(
+            navMediator = new NavButtonsHistoryMediator(
                                         toolStripSplitButtonNavBack,
                                         toolStripSplitButtonNavForward,
                                                     path => ucFolderDlgSource.ChangePath(path),
                                                     () => CanChangePath());
             ucFolderDlgSource.AfterPathChanged += 
-                                             new EventHandler<ucFileFolderDialog.AfterPathChangedEventArgs>(navMediator.AfterPathChanged);
+                                             new EventHandler<ucFileFolderDialog.AfterPathChangedEventArgs>(cmbDirList_SelectedIndexChanged);
 
             ucFolderDlgSource.AfterEnter += (s, e) => { SetFileGridFocus(); };
 
@@ -219,6 +210,7 @@ namespace FilePageNavigator
             // Runs before every path change, while the current folder is still the active one.
             ucFolderDlgSource.BeforePathChange += 
                                    (s, e) => { MainFormHelper.OpenWriteLockIfOpenedFile(this); };
+            ucFolderDlgSource.BeforePathChange += ucFolderDlgSourcePathString_Validating;
             
             EnsureOperationDataSourceExists();
 
