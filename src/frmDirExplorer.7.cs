@@ -134,6 +134,10 @@ namespace FilePageNavigator
         {
             toolStripButtonCancelThumbnail.Visible = true;
             _ctsRefreshFiles = new CancellationTokenSource();
+            // The HTML files are rendered one after another here, so the first thread may take its
+            // turn at once and nothing waits for the others to be queued, the JPEG loop included.
+            _signal = true;
+            _allTaskImageWasIni.Set();
             RunJpgTask();
 
             var imProv = new HtmlImageProvider(1, new Size(800, 600));
@@ -430,6 +434,9 @@ namespace FilePageNavigator
         private void RunJpgTask()
         {
             var jpgTaskHelper = new TaskContinuationHelper();
+            // Queued so that CancelJpgTasks reaches it; the cancel button hides once it finishes.
+            _jpgTaskHelperQueue.Enqueue(jpgTaskHelper);
+            _flJpgTaskWasFinished = false;
             jpgTaskHelper.OnSuccess((s) =>
             {
                 jpgTaskHelper.Dispose();
@@ -471,9 +478,10 @@ namespace FilePageNavigator
                 _allTaskImageWasIni.Wait();
                 foreach (var fiv in _source.Where(fiv => ImageProviderFactory.GetProviderType(fiv.Ext.ToLower().ClipToLastString(".")) == ImageProviderFactory.ProviderType.Jpeg))
                 {
-                    // This reads the shared field each time, so the cancel button, or a new run
-                    // that replaces the source, stops the loop between files.
-                    if (_ctsRefreshFiles.Token.IsCancellationRequested)
+                    // CancelAllThumbnailTasks cancels this helper, so the cancel button, or a new
+                    // folder, stops the loop between files; the HTML loop may have cleared
+                    // _ctsRefreshFiles long before.
+                    if (jpgTaskHelper.IsCanceled)
                     {
                         break;
                     }
