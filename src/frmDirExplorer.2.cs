@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using AK.Utility;
 using AK.WinForms.Utility;
+using AK.WinForms.Utility.Extensions;
 using AK.WinForms.Utility.Sort;
 using AK.WinForms.Utility.UserControls;
 using FilePageNavigator.Extensions;
@@ -189,6 +190,16 @@ namespace FilePageNavigator
             dgvOperation.LostFocus += (s, e6) => DataGridViewExtension.SetNotFocusedSelectionColors(dgvOperation);
             dgvOperation.GotFocus += (s, e6) => DataGridViewExtension.SetFocusedSelectionColors(dgvOperation);
 
+            // The dates of the opened-files filter: the codes of OpenedFilesDatesToTypeHolder or days.
+            cmbOpenDateType.SetComboTupleSource(new List<Tuple<int, string>>
+            {
+                new Tuple<int, string>(OpenedFilesDatesToTypeHolder.NOMATTER, "не важно"),
+                new Tuple<int, string>(OpenedFilesDatesToTypeHolder.NOW, "сегодня"),
+                new Tuple<int, string>(OpenedFilesDatesToTypeHolder.ANYTIME, "когда-либо"),
+                new Tuple<int, string>(OpenedFilesDatesToTypeHolder.NEVER, "никогда"),
+                new Tuple<int, string>(OpenedFilesDatesToTypeHolder.WEEK, "более недели назад"),
+                new Tuple<int, string>(OpenedFilesDatesToTypeHolder.MONTH, "более месяца назад"),
+            });
             cmbOpenDateType.SelectedIndexChanged += (s, e5) =>
             {
                 _dataGridPropsDepend.OnOpenedFilesDatesType(_openedFilesManager, OpenedFilesDatesToTypeHolder.GetFromComboBox(cmbOpenDateType));

@@ -4,6 +4,9 @@ using System.Diagnostics;
 using AK.WinForms.Messages;
 using AK.Utility;
 using System.IO;
+using System.Drawing;
+using System.Linq;
+using FilePageNavigator.Extensions;
 
 namespace FilePageNavigator
 {
@@ -36,6 +39,22 @@ namespace FilePageNavigator
 
         private async void toolStripButtonShowStatFilter_CheckedChanged(object sender, EventArgs e)
         {
+            // The button shows the panel of the opened-files filter; while it is shown, the files of
+            // the folder that were opened are coloured by the dates chosen in it.
+            pnSelGridBottom.Visible = toolStripButtonShowStatFilter.Checked;
+            toolStripButtonShowStatFilter.ToolTipText = (pnSelGridBottom.Visible ? "Скрыть " : "Показать ") + OPENED_FILES_FILTER_CORE;
+            if (pnSelGridBottom.Visible)
+            {
+                var statSource = await _statHolder.GetStatSourceAsync();
+                var openDates = await statSource.Where(fsv => fsv.DirPath == ucFolderDlgSource.PrevPath).ToList().GroupByOpenDateAsync();
+                _openedFilesManager = new OpenedFilesManager(openDates);
+                _dataGridPropsDepend.OnOpenedFilesDatesType(_openedFilesManager, OpenedFilesDatesToTypeHolder.GetFromComboBox(cmbOpenDateType));
+            }
+            else
+            {
+                _openedFilesManager = null;
+                selGrid.DataGrid.SetRowsBackColor(row => false, selGrid.DataGrid.RowsDefaultCellStyle.BackColor, Color.Yellow);
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -59,6 +59,8 @@ namespace FilePageNavigator.Extensions {
                     row.DefaultCellStyle.BackColor = defaultRowBackColor;
                 }
             }
+            // Mono's grid does not repaint a row when the row's style changes.
+            dgv.Invalidate();
         }
     }
 }
