@@ -518,10 +518,11 @@ namespace FilePageNavigator
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			// Ctrl+R is consumed here; the other shortcuts fall through to the base handler after
-			// their action.
+			// their action. Like the button, it waits while a folder is still loading.
 			if (keyData == (Keys.R | Keys.Control))
 			{
-				this.btnRefresh_Click(null, EventArgs.Empty);
+				if (this.btnRefresh.Enabled)
+					this.btnRefresh_Click(null, EventArgs.Empty);
 				return true;
 			}
 

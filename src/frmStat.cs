@@ -430,7 +430,7 @@ namespace FilePageNavigator
         private Tuple<string, SortDirection> GetSortedColNameAndOrder()
         {
             var tpl = this.selGridFileCountStat.GetSortedColumnAndOrder();
-            if (tpl != null)
+            if (tpl.Item1 != null)
             {
                 return new Tuple<string, SortDirection>(tpl.Item1.Name, (SortDirection)tpl.Item2);
             }
