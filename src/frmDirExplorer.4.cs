@@ -518,7 +518,7 @@ namespace FilePageNavigator
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			// Ctrl+R is consumed here; the other shortcuts fall through to the base handler after
-			// their action. Like the button, it waits while a folder is still loading.
+			// their action. Like the button, it does nothing while a folder is still loading.
 			if (keyData == (Keys.R | Keys.Control))
 			{
 				if (this.btnRefresh.Enabled)
