@@ -527,11 +527,11 @@ namespace FilePageNavigator
                             point     = selGrid.DataGrid.PointToScreen( 
                                 selGrid.DataGrid.GetCellDisplayRectangle(selGrid.DataGrid.DisplayedColumnCount(true) - 1, GetLastVibileRowIndex(selGrid.DataGrid), true).Location);
                         }
-                        else if (row.Index < selGrid.DataGrid.FirstDisplayedCell.RowIndex)
+                        else if (row.Index < selGrid.DataGrid.FirstDisplayedScrollingRowIndex)
                         {
                             point = selGrid.DataGrid.PointToScreen( 
                                 selGrid.DataGrid.GetCellDisplayRectangle(selGrid.DataGrid.DisplayedColumnCount(true) - 1, 
-                                                                selGrid.DataGrid.FirstDisplayedCell.RowIndex, true).Location);
+                                                                selGrid.DataGrid.FirstDisplayedScrollingRowIndex, true).Location);
                         }
                         else
                         {
@@ -704,13 +704,14 @@ namespace FilePageNavigator
 
         /// <summary>
         /// The index is derived from the first displayed row plus the count of fully displayed
-        /// rows. For example, a first row of 20 with 15 rows shown gives 34. FirstDisplayedCell
-        /// must not be null, so the grid must have visible rows.
+        /// rows. For example, a first row of 20 with 15 rows shown gives 34. The first row is the
+        /// first scrolling one (the grid freezes none), which Mono gives where FirstDisplayedCell
+        /// stays null.
         /// </summary>
         public static int GetLastVibileRowIndex(DataGridView dgv)
         {
             var rowsCount = dgv.DisplayedRowCount(true);
-            var firstIndex = dgv.FirstDisplayedCell.RowIndex;
+            var firstIndex = dgv.FirstDisplayedScrollingRowIndex;
             int lastVibleIndex = firstIndex + rowsCount - 1;
 
             return lastVibleIndex;
