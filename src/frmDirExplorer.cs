@@ -172,6 +172,10 @@ namespace FilePageNavigator
         {
             InitializeComponent();
 
+            // Setting the saved folder below loads it, and a quick load binds the grid with this
+            // factory before the constructor ends.
+            _bindingListFactory = bindingListFactory;
+
             // These two buttons act as a mutually exclusive view switch, with the initial check
             // set from the image size mode below.
             _checkedToolStripViewList.Add(toolStripButtonDetail);
@@ -220,8 +224,6 @@ namespace FilePageNavigator
             _targetFolderService = tFolderService;
             _favorFolderService = favorFolderService;
             _folderTagService = folderTagService;
-
-            _bindingListFactory = bindingListFactory;
 
             InitContainer();
 
