@@ -181,6 +181,8 @@ namespace FilePageNavigator.Tests
         {
             Start();
             Record(("file10.txt", _host.Src, 0), ("file10.txt", _host.Src, 3), ("doc.pdf", _host.Src, 1));
+            // As on the first start: no sort kept yet.
+            Settings.Default.FileStatSortColumn = "";
             string[] rows = null;
             using (new DialogAnswer(f => f is frmStat, f =>
             {
