@@ -353,7 +353,6 @@ namespace FilePageNavigator.Tests
         {
             Start();
             Jpeg(Path.Combine(_host.Src, "a.jpg"), 300, 200);
-            Ui.WaitUntil(Loaded);
             _host.Get<Button>("btnRefresh").PerformClick();
             Ui.WaitUntil(() => _host.Names().Contains("a.jpg"));
 

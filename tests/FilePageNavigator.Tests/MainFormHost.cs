@@ -36,7 +36,8 @@ namespace FilePageNavigator.Tests
             Properties.Settings.Default.LastFolder = Src;
             Form = new frmDirExplorer(Folders, Favorites, Tags, bindListFactory);
             Form.Show();
-            Ui.WaitUntil(() => Names().Length == 5);
+            // The refresh button comes back on when the folder has loaded.
+            Ui.WaitUntil(() => Names().Length == 5 && Get<Button>("btnRefresh").Enabled);
         }
 
         private string TestFileName(string name)
