@@ -329,7 +329,10 @@ namespace FilePageNavigator
 				Select(tf => new Tuple<string, string>(tf.Path, tf.Alias)).
 				OrderBy(a => a).ToList();
 
+			// Refilling selects the first favourite, which must not navigate (as in Load).
+			this.cmbFavors.SelectedValueChanged -= this.cmbFavors_SelectedValueChanged;
 			this.cmbFavors.SetTupleSource(favFolders);
+			this.cmbFavors.SelectedValueChanged += this.cmbFavors_SelectedValueChanged;
 		}
 
 		private void toolStripButtonShowFavor_Click(object sender, EventArgs e)
