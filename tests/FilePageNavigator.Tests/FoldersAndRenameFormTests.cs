@@ -10,8 +10,26 @@ namespace FilePageNavigator.Tests
     /// <summary>
     /// Favourites, target folders and renaming, each started from the main form's own control.
     /// </summary>
-    public class FoldersAndRenameFormTests
+    public class FoldersAndRenameFormTests : IDisposable
     {
+        /// <summary>
+        /// The target folder list of the form (.4) opens its own service on the program's file name.
+        /// </summary>
+        private const string ProgramFoldersFile = "Folders.xml";
+
+        public FoldersAndRenameFormTests()
+        {
+            // Under Mono, Settings.Save writes a setting that was never assigned as an empty value,
+            // so a run whose form closed without a command card leaves no sort column for the next.
+            var column = Properties.Settings.Default.Properties["TargetFoldersSortColumn"];
+            Properties.Settings.Default.TargetFoldersSortColumn = (string)column.DefaultValue;
+        }
+
+        public void Dispose()
+        {
+            File.Delete(AK.Utility.SettingsHelper.GetSettingsFilePath(ProgramFoldersFile));
+        }
+
         private static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single();
@@ -28,6 +46,52 @@ namespace FilePageNavigator.Tests
         private static void Click(Control root, string toolStrip, string button)
         {
             Find<ToolStrip>(root, toolStrip).Items[button].PerformClick();
+        }
+
+        private static string[] Aliases(Control root)
+        {
+            return Find<DataGridView>(root, "DataGrid").Rows.Cast<DataGridViewRow>()
+                .Select(r => ((TargetFolder)r.DataBoundItem).Alias).OrderBy(a => a).ToArray();
+        }
+
+        /// <summary>
+        /// Fills and confirms the folder dialog that the click opens.
+        /// </summary>
+        private static void FolderDialog(Action click, string alias, string path)
+        {
+            using (new DialogAnswer(f => f is frmFolder, f =>
+            {
+                Find<TextBox>(f, "txtAlias").Text = alias;
+                if (path != null)
+                    Find<ucFileFolderDialog>(f, "ucFDPath").Path = path;
+                Find<Button>(f, "btnOK").PerformClick();
+            }))
+            {
+                click();
+            }
+        }
+
+        /// <summary>
+        /// Three target folders (Книги, Мое, Работа), a ticked file and a copy command to Мое and
+        /// Работа, added through the form's menu and its card.
+        /// </summary>
+        private static Operations.OperationBase CopyCommandToTwoFolders(MainFormHost host)
+        {
+            foreach (var service in new IFolderService[] { host.Folders, new XMLTargetFolderService(ProgramFoldersFile) })
+            {
+                var folders = service.GetAllViews();
+                foreach (var alias in new[] { "Книги", "Мое", "Работа" })
+                    folders.Add(new TargetFolderView { Alias = alias, Path = host.Tmp.Sub(alias), Tags = new List<int>() });
+                service.SaveChanges();
+            }
+            host.FileGrid.Rows[0].Cells["Checked"].Value = true;
+            Ui.Field<ToolStripMenuItem>(host.Form, "ToolStripMenuItemCopy").PerformClick();
+            var card = Ui.Field<ucContainer>(host.Form, "_ucContainer").GetControl<ucTargetFolders>();
+            foreach (DataGridViewRow row in Find<DataGridView>(card, "DataGrid").Rows)
+                if (((TargetFolder)row.DataBoundItem).Alias != "Книги")
+                    row.Cells["Checked"].Value = true;
+            var dgv = Ui.Field<DataGridView>(host.Form, "dgvOperation");
+            return (Operations.OperationBase)dgv.Rows.Cast<DataGridViewRow>().Single().DataBoundItem;
         }
 
         [Fact]
@@ -73,6 +137,70 @@ namespace FilePageNavigator.Tests
 
                 Assert.Equal(host.Src, path.Path);
                 Ui.WaitUntil(() => host.Names().Length == 5);
+            }
+        }
+
+        [Fact]
+        public void TargetFolders_EditDeleteAddFilterAndGoTo_TheCommandAndItsCardFollow()
+        {
+            using (var host = new MainFormHost())
+            {
+                var copy = CopyCommandToTwoFolders(host);
+                Assert.Equal("Мое,Работа", copy.ModifiersSpec);
+                var card = Ui.Field<ucContainer>(host.Form, "_ucContainer").GetControl<ucTargetFolders>();
+                var newPath = host.Tmp.Sub("Новая");
+
+                using (new DialogAnswer(f => f is frmLookup && f.Text == "Целевые папки", f =>
+                {
+                    var grid = Find<DataGridView>(f, "DataGrid");
+                    SelectRow(grid, o => ((TargetFolder)o).Alias == "Мое");
+                    FolderDialog(() => Click(f, "toolStrip2", "toolStripButtonEditFolder"), "Мое 2", null);
+                    FolderDialog(() => Click(f, "toolStrip2", "toolStripButtonAddFolder"), "Новая", newPath);
+                    SelectRow(grid, o => ((TargetFolder)o).Alias == "Работа");
+                    using (DialogAnswer.MessageBox("Yes"))
+                    {
+                        Click(f, "toolStrip2", "toolStripButtonDelFolders");
+                    }
+                    Ui.Find<TextBox>(Find<Control>(f, "ucCltxtWinFilterAlias")).First().Text = "нов";
+                    Assert.Equal(new[] { "Новая" }, Aliases(f));
+                    SelectRow(grid, o => ((TargetFolder)o).Alias == "Новая");
+                    using (DialogAnswer.MessageBox("Yes"))
+                    {
+                        Click(f, "toolStrip2", "toolStripButtonMoveToCurFolderPath");
+                    }
+                }))
+                {
+                    host.Item("toolStripButtonShowTargets").PerformClick();
+                }
+
+                Assert.Equal(newPath, host.Get<ucFileFolderDialog>("ucFolderDlgSource").Path);
+                Assert.Equal(new[] { "Мое 2" }, copy.TargetFolders.Select(t => t.Alias));
+                Assert.Equal("Мое 2", copy.ModifiersSpec);
+                Assert.Equal(new[] { "Книги", "Мое 2", "Новая" }, Aliases(card));
+                Assert.Equal(new[] { "Книги", "Мое 2", "Новая" }, new XMLTargetFolderService(ProgramFoldersFile).GetAllViewsReadOnly().Select(t => t.Alias).OrderBy(a => a));
+            }
+        }
+
+        [Fact]
+        public void AfterTheTargetList_AFolderAddedInTheCardIsSavedWithTheListsEdit()
+        {
+            using (var host = new MainFormHost())
+            {
+                CopyCommandToTwoFolders(host);
+                var card = Ui.Field<ucContainer>(host.Form, "_ucContainer").GetControl<ucTargetFolders>();
+                using (new DialogAnswer(f => f is frmLookup && f.Text == "Целевые папки", f =>
+                {
+                    SelectRow(Find<DataGridView>(f, "DataGrid"), o => ((TargetFolder)o).Alias == "Книги");
+                    FolderDialog(() => Click(f, "toolStrip2", "toolStripButtonEditFolder"), "Книги 2", null);
+                    f.Close();
+                }))
+                {
+                    host.Item("toolStripButtonShowTargets").PerformClick();
+                }
+
+                FolderDialog(() => Click(card, "toolStrip2", "toolStripButtonAddFolder"), "Еще", host.Tmp.Sub("Еще"));
+
+                Assert.Equal(new[] { "Еще", "Книги 2", "Мое", "Работа" }, host.Folders.GetAllViewsReadOnly().Select(t => t.Alias).OrderBy(a => a));
             }
         }
     }
