@@ -358,7 +358,13 @@ namespace FilePageNavigator
         }
         public void ReInitialize()
         {
+            // A card that shows a command rebuilds its tag list before the folders are reread, and
+            // ticks the command's folders again on the new objects.
+            if (_operation != null)
+                RefreshFolderTagsFilterAfterAddOrEdit(_operation);
             RefreshFolderSource();
+            if (_operation != null)
+                RestoreOperationCheckedFolders(_operation);
         }
         private void ReInitFolderGrid()
         {

@@ -72,16 +72,18 @@ namespace FilePageNavigator.Tests
         }
 
         /// <summary>
-        /// Three target folders (Книги, Мое, Работа), a ticked file and a copy command to Мое and
+        /// Two tags (работа, дом), three target folders (Книги: дом; Мое, Работа: работа), a ticked file and a copy command to Мое and
         /// Работа, added through the form's menu and its card.
         /// </summary>
         private static Operations.OperationBase CopyCommandToTwoFolders(MainFormHost host)
         {
+            host.Tags.GetAllViews().AddRange(new[] { new FolderTagView { Id = 1, Name = "работа" }, new FolderTagView { Id = 2, Name = "дом" } });
+            host.Tags.SaveChanges();
             foreach (var service in new IFolderService[] { host.Folders, new XMLTargetFolderService(ProgramFoldersFile) })
             {
                 var folders = service.GetAllViews();
                 foreach (var alias in new[] { "Книги", "Мое", "Работа" })
-                    folders.Add(new TargetFolderView { Alias = alias, Path = host.Tmp.Sub(alias), Tags = new List<int>() });
+                    folders.Add(new TargetFolderView { Alias = alias, Path = host.Tmp.Sub(alias), Tags = new List<int> { alias == "Книги" ? 2 : 1 } });
                 service.SaveChanges();
             }
             host.FileGrid.Rows[0].Cells["Checked"].Value = true;
@@ -201,6 +203,58 @@ namespace FilePageNavigator.Tests
                 FolderDialog(() => Click(card, "toolStrip2", "toolStripButtonAddFolder"), "Еще", host.Tmp.Sub("Еще"));
 
                 Assert.Equal(new[] { "Еще", "Книги 2", "Мое", "Работа" }, host.Folders.GetAllViewsReadOnly().Select(t => t.Alias).OrderBy(a => a));
+            }
+        }
+
+        [Fact]
+        public void TargetListTags_AddRenameDelete_AreSavedAndTheCardKeepsTheCommandsFolders()
+        {
+            using (var host = new MainFormHost())
+            {
+                var copy = CopyCommandToTwoFolders(host);
+                var card = Ui.Field<ucContainer>(host.Form, "_ucContainer").GetControl<ucTargetFolders>();
+                using (new DialogAnswer(f => f is frmLookup && f.Text == "Целевые папки", f =>
+                {
+                    using (new DialogAnswer(t => t is frmLookup && t.Text == "Теги", t =>
+                    {
+                        TagDialog(() => Click(t, "toolStrip1", "toolStripButtonAdd"), "новый");
+                        SelectRow(Find<DataGridView>(t, "DataGrid"), o => ((FolderTag)o).Name == "дом");
+                        TagDialog(() => Click(t, "toolStrip1", "toolStripButtonEdit"), "дом 2");
+                        SelectRow(Find<DataGridView>(t, "DataGrid"), o => ((FolderTag)o).Name == "работа");
+                        using (DialogAnswer.MessageBox("Yes"))
+                        {
+                            Click(t, "toolStrip1", "toolStripButtonDelete");
+                        }
+                        t.Close();
+                    }))
+                    {
+                        Click(f, "toolStrip2", "toolStripButtonTags");
+                    }
+                    f.Close();
+                }))
+                {
+                    host.Item("toolStripButtonShowTargets").PerformClick();
+                }
+
+                Assert.Equal(new[] { "дом 2", "новый" }, host.Tags.GetAllViewsReadOnly().Select(t => t.Name).OrderBy(n => n));
+                Assert.Empty(new XMLTargetFolderService(ProgramFoldersFile).GetAllViewsReadOnly().Single(t => t.Alias == "Мое").Tags);
+                Assert.Equal(new[] { "Мое", "Работа" }, copy.TargetFolders.Select(t => t.Alias));
+                var tagList = Find<DropDownCheckList>(card, "dropDownCheckList1").Items.Cast<DropDownCheckListItem>();
+                Assert.Equal(new[] { "дом 2", "новый" }, tagList.Select(i => i.Text).OrderBy(n => n));
+                var ticked = Find<DataGridView>(card, "DataGrid").Rows.Cast<DataGridViewRow>().Where(r => (bool)r.Cells["Checked"].Value);
+                Assert.Equal(new[] { "Мое", "Работа" }, ticked.Select(r => ((TargetFolder)r.DataBoundItem).Alias).OrderBy(a => a));
+            }
+        }
+
+        private static void TagDialog(Action click, string name)
+        {
+            using (new DialogAnswer(f => f is frmTag, f =>
+            {
+                Find<TextBox>(f, "txtName").Text = name;
+                Find<Button>(f, "btnOK").PerformClick();
+            }))
+            {
+                click();
             }
         }
     }
