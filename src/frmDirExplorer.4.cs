@@ -668,6 +668,13 @@ namespace FilePageNavigator
 							fa.Checked = true;
 						}
 
+						// The current command takes its files from the ticks, as after a click on a tick.
+						if (this.dgvOperation.CurrentRow != null)
+						{
+							((OperationBase)this.dgvOperation.CurrentRow.DataBoundItem).FilesBefore = this._source.Where(fiv => fiv.Checked).Select(fiv => fiv.GetFileName()).ToList();
+							this.dgvOperation.Refresh();
+						}
+
 						this.selGrid.Refresh();
 						this.selGrid.DataGrid.Refresh();
 						this.SetFileGridFocus();

@@ -257,5 +257,72 @@ namespace FilePageNavigator.Tests
                 click();
             }
         }
+
+        /// <summary>
+        /// A copy command added through the form's menu, then the files ticked for it.
+        /// </summary>
+        private static Operations.OperationBase CopyCommandOf(MainFormHost host, params string[] files)
+        {
+            Ui.Field<ToolStripMenuItem>(host.Form, "ToolStripMenuItemCopy").PerformClick();
+            foreach (DataGridViewRow row in host.FileGrid.Rows)
+                if (files.Contains(((FileIconView)row.DataBoundItem).GetFileName()))
+                    row.Cells["Checked"].Value = true;
+            return (Operations.OperationBase)Ui.Field<DataGridView>(host.Form, "dgvOperation").CurrentRow.DataBoundItem;
+        }
+
+        private static void PressKeys(Form form, Keys keys)
+        {
+            var msg = new Message();
+            var method = typeof(frmDirExplorer).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            method.Invoke(form, new object[] { msg, keys });
+        }
+
+        [Fact]
+        public void GroupRename_ShiftF6_RenamesTheTickedFiles_TheGridAndTheCommandFollow()
+        {
+            using (var host = new MainFormHost())
+            {
+                var copy = CopyCommandOf(host, "file2.txt", "file10.txt");
+                using (new DialogAnswer(f => f is frnRenamer, f =>
+                {
+                    var replaceItems = Ui.Find<ToolStrip>(Ui.Find<ucToolStripReplaceRenamer>(f).Single()).Single().Items;
+                    replaceItems[1].Text = "file";
+                    replaceItems[3].Text = "f";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }))
+                {
+                    PressKeys(host.Form, Keys.F6 | Keys.Shift);
+                }
+
+                Assert.Equal(new[] { "doc.pdf", "f10.txt", "f2.txt", "notes.md", "page.html" }, Directory.GetFiles(host.Src).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(new[] { "doc.pdf", "f2.txt", "f10.txt", "notes.md", "page.html" }, host.Names());
+                Assert.Equal(new[] { "f2.txt", "f10.txt" }, host.FileGrid.Rows.Cast<DataGridViewRow>().Select(r => (FileIconView)r.DataBoundItem).Where(f => f.Checked).Select(f => f.GetFileName()));
+                Assert.Equal(new[] { "f2.txt", "f10.txt" }, copy.FilesBefore);
+                Assert.Equal("переименовано 2 в исходной", Ui.Field<ToolStripStatusLabel>(host.Form, "resultStatusLabel").Text);
+            }
+        }
+
+        [Fact]
+        public void OneFileRename_RenamesTheCurrentFile_TheGridAndTheCommandFollow()
+        {
+            using (var host = new MainFormHost())
+            {
+                var copy = CopyCommandOf(host, "notes.md", "doc.pdf");
+                var row = host.FileGrid.Rows.Cast<DataGridViewRow>().Single(r => ((FileIconView)r.DataBoundItem).GetFileName() == "notes.md");
+                host.FileGrid.CurrentCell = row.Cells[2];
+                using (new DialogAnswer(f => f is frmOneFileRename, f =>
+                {
+                    Find<TextBox>(f, "txtName").Text = "readme";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }))
+                {
+                    host.Item("toolStripButtonOneFileRename").PerformClick();
+                }
+
+                Assert.Equal(new[] { "doc.pdf", "file10.txt", "file2.txt", "page.html", "readme.md" }, Directory.GetFiles(host.Src).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(new[] { "doc.pdf", "file2.txt", "file10.txt", "readme.md", "page.html" }, host.Names());
+                Assert.Equal(new[] { "doc.pdf", "readme.md" }, copy.FilesBefore);
+            }
+        }
     }
 }
