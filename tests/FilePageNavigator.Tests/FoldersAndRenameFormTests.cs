@@ -217,7 +217,17 @@ namespace FilePageNavigator.Tests
                 {
                     using (new DialogAnswer(t => t is frmLookup && t.Text == "Теги", t =>
                     {
-                        TagDialog(() => Click(t, "toolStrip1", "toolStripButtonAdd"), "новый");
+                        using (new DialogAnswer(d => d is frmTag, d =>
+                        {
+                            // A name that differs from a tag only in case is refused and the dialog stays.
+                            Find<TextBox>(d, "txtName").Text = "ДОМ";
+                            Find<Button>(d, "btnOK").PerformClick();
+                            Find<TextBox>(d, "txtName").Text = "новый";
+                            Find<Button>(d, "btnOK").PerformClick();
+                        }))
+                        {
+                            Click(t, "toolStrip1", "toolStripButtonAdd");
+                        }
                         SelectRow(Find<DataGridView>(t, "DataGrid"), o => ((FolderTag)o).Name == "дом");
                         TagDialog(() => Click(t, "toolStrip1", "toolStripButtonEdit"), "дом 2");
                         SelectRow(Find<DataGridView>(t, "DataGrid"), o => ((FolderTag)o).Name == "работа");
@@ -236,6 +246,7 @@ namespace FilePageNavigator.Tests
                     host.Item("toolStripButtonShowTargets").PerformClick();
                 }
 
+                Assert.Equal("Тег с таким именем уже существует!", Texts(host)[0]);
                 Assert.Equal(new[] { "дом 2", "новый" }, host.Tags.GetAllViewsReadOnly().Select(t => t.Name).OrderBy(n => n));
                 Assert.Empty(new XMLTargetFolderService(ProgramFoldersFile).GetAllViewsReadOnly().Single(t => t.Alias == "Мое").Tags);
                 Assert.Equal(new[] { "Мое", "Работа" }, copy.TargetFolders.Select(t => t.Alias));
@@ -322,6 +333,84 @@ namespace FilePageNavigator.Tests
                 Assert.Equal(new[] { "doc.pdf", "file10.txt", "file2.txt", "page.html", "readme.md" }, Directory.GetFiles(host.Src).Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal(new[] { "doc.pdf", "file2.txt", "file10.txt", "readme.md", "page.html" }, host.Names());
                 Assert.Equal(new[] { "doc.pdf", "readme.md" }, copy.FilesBefore);
+            }
+        }
+
+        /// <summary>
+        /// The texts of the message boxes shown so far, without their captions.
+        /// </summary>
+        private static string[] Texts(MainFormHost host)
+        {
+            return host.Ui.MessageBoxTexts.Select(t => t.Substring(t.IndexOf(": ") + 2)).ToArray();
+        }
+
+        [Fact]
+        public void FolderDialog_RefusesAnEmptyOrTakenAliasAndAMissingPath_AndCancelSavesNothing()
+        {
+            using (var host = new MainFormHost())
+            {
+                var add = host.Item("toolStripButtonAddCurToFavor");
+                using (new DialogAnswer(f => f is frmFolder, f =>
+                {
+                    Find<TextBox>(f, "txtAlias").Text = "Исходная";
+                    Find<Button>(f, "btnOK").PerformClick();
+                }))
+                {
+                    add.PerformClick();
+                }
+                using (new DialogAnswer(f => f is frmFolder, f =>
+                {
+                    var alias = Find<TextBox>(f, "txtAlias");
+                    var ok = Find<Button>(f, "btnOK");
+                    alias.Text = "";
+                    ok.PerformClick();
+                    alias.Text = "Исходная";
+                    ok.PerformClick();
+                    alias.Text = "Другая";
+                    Find<ucFileFolderDialog>(f, "ucFDPath").Path = Path.Combine(host.Tmp.Path, "нет");
+                    ok.PerformClick();
+                    Assert.True(f.Visible);
+                    Find<Button>(f, "btnCancel").PerformClick();
+                }))
+                {
+                    add.PerformClick();
+                }
+
+                Assert.Equal(new[] { "Задайте Короткое имя папки!", "Папка с таким коротким именем уже существует!", "Папки не существует!" }, Texts(host));
+                Assert.Equal(new[] { "Исходная" }, host.Favorites.GetAllViewsReadOnly().Select(f => f.Alias));
+                Assert.Equal(1, host.Get<ComboBox>("cmbFavors").Items.Count);
+            }
+        }
+
+        [Fact]
+        public void Rename_WithNothingTickedOrOntoAnExistingFile_ChangesNothing()
+        {
+            using (var host = new MainFormHost())
+            {
+                host.Item("toolStripButtonGroupRename").PerformClick();
+                var row = host.FileGrid.Rows.Cast<DataGridViewRow>().Single(r => ((FileIconView)r.DataBoundItem).GetFileName() == "doc.pdf");
+                host.FileGrid.CurrentCell = row.Cells[2];
+                using (new DialogAnswer(f => f is frmOneFileRename, f =>
+                {
+                    var name = Find<TextBox>(f, "txtName");
+                    var ok = Find<Button>(f, "btnOk");
+                    name.Text = " ";
+                    ok.PerformClick();
+                    name.Text = "notes";
+                    Find<TextBox>(f, "txtExt").Text = ".md";
+                    ok.PerformClick();
+                    Assert.True(f.Visible);
+                    Find<Button>(f, "btnCancel").PerformClick();
+                }))
+                {
+                    host.Item("toolStripButtonOneFileRename").PerformClick();
+                }
+
+                var texts = Texts(host);
+                Assert.Equal(new[] { "Выделите файлы для группового переименования!", "Введите имя файла!" }, texts.Take(2));
+                Assert.Equal(3, texts.Length);
+                Assert.Equal(new[] { "doc.pdf", "file10.txt", "file2.txt", "notes.md", "page.html" }, Directory.GetFiles(host.Src).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(new[] { "doc.pdf", "file2.txt", "file10.txt", "notes.md", "page.html" }, host.Names());
             }
         }
     }
