@@ -72,8 +72,9 @@ namespace FilePageNavigator.Tests
         }
 
         /// <summary>
-        /// Two tags (работа, дом), three target folders (Книги: дом; Мое, Работа: работа), a ticked file and a copy command to Мое and
-        /// Работа, added through the form's menu and its card.
+        /// Two tags (работа, дом), three target folders (Книги: дом; Мое, Работа: работа) in the
+        /// form's file and in the program's, a ticked file and a copy command to Мое and Работа,
+        /// added through the form's menu and its card.
         /// </summary>
         private static Operations.OperationBase CopyCommandToTwoFolders(MainFormHost host)
         {
