@@ -329,7 +329,10 @@ namespace FilePageNavigator
 				Select(tf => new Tuple<string, string>(tf.Path, tf.Alias)).
 				OrderBy(a => a).ToList();
 
+			// Refilling selects the first favourite, which must not navigate (as in Load).
+			this.cmbFavors.SelectedValueChanged -= this.cmbFavors_SelectedValueChanged;
 			this.cmbFavors.SetTupleSource(favFolders);
+			this.cmbFavors.SelectedValueChanged += this.cmbFavors_SelectedValueChanged;
 		}
 
 		private void toolStripButtonShowFavor_Click(object sender, EventArgs e)
@@ -663,6 +666,13 @@ namespace FilePageNavigator
 						foreach (var fa in filesAfter)
 						{
 							fa.Checked = true;
+						}
+
+						// The current command takes its files from the ticks, as after a click on a tick.
+						if (this.dgvOperation.CurrentRow != null)
+						{
+							((OperationBase)this.dgvOperation.CurrentRow.DataBoundItem).FilesBefore = this._source.Where(fiv => fiv.Checked).Select(fiv => fiv.GetFileName()).ToList();
+							this.dgvOperation.Refresh();
 						}
 
 						this.selGrid.Refresh();
