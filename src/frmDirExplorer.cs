@@ -197,6 +197,10 @@ namespace FilePageNavigator
             ucFolderDlgSource.AfterEnter += (s, e) => { SetFileGridFocus(); };
 
 
+            // Set before the path: when the first folder's sort ends at once, its load binds the
+            // grid before the constructor goes on.
+            _bindingListFactory = bindingListFactory;
+
             // An empty or missing saved folder falls back to the user's documents folder.
             if (Settings.Default.LastFolder == null || Settings.Default.LastFolder == string.Empty)
             {
@@ -220,8 +224,6 @@ namespace FilePageNavigator
             _targetFolderService = tFolderService;
             _favorFolderService = favorFolderService;
             _folderTagService = folderTagService;
-
-            _bindingListFactory = bindingListFactory;
 
             InitContainer();
 
