@@ -468,12 +468,13 @@ namespace FilePageNavigator
         private void AddOperation(OperationBase oper)
         {
             EnsureOperationDataSourceExists();
-            // _isFirstOper is true only while the very first row is being added. Handlers fired by
-            // Add can use it to spot the first operation.
+            // _isFirstOper is true only while the very first row is being added and made current.
+            // Handlers fired by Add or by GoToNewOperation (Mono's grid moves to the row only
+            // there) can use it to spot the first operation, whose files are the ticked ones.
             _isFirstOper = dgvOperation.Rows.Count == 0;
             ((SortableBindingList2<OperationBase>)dgvOperation.DataSource).Add(oper);
-            _isFirstOper = false;
             GoToNewOperation();
+            _isFirstOper = false;
             if (_afterApply)
             {
                 _ucContainer.HideControl(TxtLog);

@@ -1,5 +1,6 @@
 // Replacement for the maker's AK library (not available): written from its callers in FilePageNavigator.
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -10,7 +11,9 @@ namespace AK.WinForms.Utility.ControlUtils
     /// <summary>
     /// Keeps a grid's column layout, by column name, when the grid makes its columns anew for its
     /// data source: for each new data source, and under Mono also when its handle is created. A text
-    /// column made for an Image property is turned into an image column.
+    /// column made for an Image property is turned into an image column; such a column outlives the
+    /// next binding, which Mono then puts in front, so the bound columns go back to the source's
+    /// order, which callers that take a column by index rely on.
     /// </summary>
     public static class GridColumnsKeeper
     {
@@ -38,6 +41,7 @@ namespace AK.WinForms.Utility.ControlUtils
                 try
                 {
                     MakeImageColumns(grid);
+                    KeepSourceOrder(grid);
                     foreach (var old in removed.Values.OrderBy(c => c.DisplayIndex))
                         CopyLayout(old, grid.Columns[old.Name]);
                 }
@@ -64,6 +68,20 @@ namespace AK.WinForms.Utility.ControlUtils
                 var index = text.Index;
                 grid.Columns.RemoveAt(index);
                 grid.Columns.Insert(index, image);
+            }
+        }
+
+        private static void KeepSourceOrder(DataGridView grid)
+        {
+            var names = ListBindingHelper.GetListItemProperties(grid.DataSource).Cast<PropertyDescriptor>().Select(p => p.Name).ToList();
+            var bound = grid.Columns.Cast<DataGridViewColumn>().Where(c => names.Contains(c.DataPropertyName))
+                .OrderBy(c => names.IndexOf(c.DataPropertyName)).ToList();
+            for (int i = 0; i < bound.Count; i++)
+            {
+                if (bound[i].Index == i)
+                    continue;
+                grid.Columns.Remove(bound[i]);
+                grid.Columns.Insert(i, bound[i]);
             }
         }
 

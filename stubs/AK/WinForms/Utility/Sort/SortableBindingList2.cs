@@ -10,9 +10,11 @@ namespace AK.WinForms.Utility.Sort
 {
     /// <summary>
     /// A binding list over the given list that a DataGridView sorts on a header click when it is
-    /// sortable. Sorting reorders the given list itself; the order is stable.
+    /// sortable. Sorting reorders the given list itself; the order is stable. The columns are T's
+    /// properties, as WinForms on Windows gives them for a list of T (Mono takes the first item's
+    /// type, whose overriding properties fail on items of a sibling type).
     /// </summary>
-    public class SortableBindingList2<T> : BindingList<T>
+    public class SortableBindingList2<T> : BindingList<T>, ITypedList
     {
         private readonly bool _sortable;
         private bool _isSorted;
@@ -25,6 +27,16 @@ namespace AK.WinForms.Utility.Sort
         }
 
         public StringSortType StringSortType { get; set; } = StringSortType.Windows;
+
+        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors)
+        {
+            return TypeDescriptor.GetProperties(typeof(T), new Attribute[] { BrowsableAttribute.Yes });
+        }
+
+        public string GetListName(PropertyDescriptor[] listAccessors)
+        {
+            return typeof(T).Name;
+        }
 
         protected override bool SupportsSortingCore { get { return _sortable; } }
         protected override bool IsSortedCore { get { return _isSorted; } }
