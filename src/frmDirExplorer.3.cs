@@ -367,6 +367,7 @@ namespace FilePageNavigator
                 { 
                     selGrid.ResetSelection<FileIconView>(_source);
                     _ucContainer.HideAndReset();
+                    ManageNotAccessableFiles();
                 }
                 return;
             }
@@ -406,13 +407,12 @@ namespace FilePageNavigator
 
         private void ManageNotAccessableFiles()
         {
-            if (dgvOperation.Rows.Count == 0) return;
-
             var filesToDelete = new HashSet<String>();
 
             // Only operations above the current row count. Their input files are treated as
-            // already used and are greyed out for the current step.
-            for (int i = 0; i < dgvOperation.CurrentRow.Index; i++)
+            // already used and are greyed out for the current step. With no command left, no
+            // file stays greyed.
+            for (int i = 0; dgvOperation.CurrentRow != null && i < dgvOperation.CurrentRow.Index; i++)
             {
                 var curFileOper = (OperationBase)dgvOperation.Rows[i].DataBoundItem;
 
@@ -583,6 +583,9 @@ namespace FilePageNavigator
             {
                 dgvOperation.Rows.Remove(row);
             }
+            // Mono's grid raises SelectionChanged only before a row goes: the files, the greyed
+            // files and the card follow the commands left here.
+            dgvOperation_SelectionChanged(this, EventArgs.Empty);
         }
 
         private void dgvOperation_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)

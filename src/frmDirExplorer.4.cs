@@ -102,8 +102,9 @@ namespace FilePageNavigator
 
 			if (curOperation.GetType() == typeof(CopyDelOperation))
 			{
-				// For copy-and-delete only the CheckNo confirmation type is offered.
-				cTypes = new List<ConfirmType> { ConfirmType.CheckNo };
+				// For copy-and-delete only CheckReplace is offered on a match: as in its menu, which
+				// has no CheckNo item, since it has no executor for CheckNo.
+				cTypes = new List<ConfirmType> { ConfirmType.CheckReplace };
 				iconOperation = ToolStripMenuItemCopyDel.GetIconFromImage();
 			}
 

@@ -106,8 +106,8 @@ namespace FilePageNavigator
       CurSourcePath= prevAppliedDirPath = ucFolderDlgSource.PrevPath;
       List<LogLevel> ignoredLogLevels = new List<LogLevel>();
       ignoredLogLevels.Add( LogLevel.INFO );
-      // INFO is passed as ignored, so informational messages are left out of the per-command
-      // status text. They are collected separately for the error box below.
+      // The builder takes the levels it includes: the per-command status text lists the INFO
+      // messages, while the ERROR messages are collected for the error box below.
       var resultMsgsBuilder = new ResultMessageTextBuilder<OperationBase>( ignoredLogLevels, new DefPrefixProvider() );
       int currLastSelectedIndexInFileGrid = selGrid.DataGrid.GetLastSelectedIndex();
       #region Apply commands
@@ -124,19 +124,10 @@ namespace FilePageNavigator
           var curOper = (OperationBase)curDataGridViewRow.DataBoundItem;
           operFilesProgressBar.Maximum = curOper.FilesBefore.Count;
           operFilesProgressBar.Value = 0;
-          curOper.AfterFileProcessed += ( s, filePath ) =>
-          {
-            operStripStatusLabel.Text = string.Format( "Обработка файла {0}", filePath );
-            operFilesProgressBar.Value += 1;
-            operFilesStatusLabel.Text = operFilesProgressBar.Value.ToString() + "/" +
-                                        operFilesProgressBar.Maximum.ToString();
-          };
-          curOper.FilesProcessRestart += ( s, filePath ) =>
-          {
-            operFilesProgressBar.Value = 0;
-            operFilesStatusLabel.Text = operFilesProgressBar.Value.ToString() + "/" +
-                                        operFilesProgressBar.Maximum.ToString();
-          };
+          // The command runs on a worker thread: its progress reaches the status bar through
+          // BeginInvoke, and its folder is kept for the cancel log; both go after the command.
+          curOper.AfterFileProcessed += ApplyProgressChanged;
+          curOper.FilesProcessRestart += ApplyDirPathChanged;
 
           // The flag marks this as a programmatic clear, so selection handlers can tell it apart
           // from a user action.
@@ -161,8 +152,7 @@ namespace FilePageNavigator
               // _cts. It is disposed in the finally block whatever the outcome.
               _cts = new CancellationTokenSource();
               curOper.Cts = _cts;
-              // Apply runs off the UI thread, while the AfterFileProcessed and FilesProcessRestart
-              // handlers set control properties directly. The progress bar maximum is taken from
+              // Apply runs off the UI thread. The progress bar maximum is taken from
               // FilesBefore.Count.
               await Task.Run( () => curOper.Modify() );
             }
@@ -202,6 +192,8 @@ namespace FilePageNavigator
           finally
           {
             _cts.Dispose();
+            curOper.AfterFileProcessed -= ApplyProgressChanged;
+            curOper.FilesProcessRestart -= ApplyDirPathChanged;
           }
           // Exclusions accumulate across copy and move commands, with duplicates removed on each
           // merge. The first command's list is used as the accumulator itself, not a copy.
