@@ -333,6 +333,8 @@ namespace FilePageNavigator
           _ucContainer.HideAndReset();
         }
         selGrid.ResetSelection(_source);
+        // The refresh above greyed the files of the moves and deletes before the last command.
+        ManageNotAccessableFiles();
         _ucContainer.AddControl(TxtLog);
         _afterApply = true;
       }

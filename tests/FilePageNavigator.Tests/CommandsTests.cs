@@ -110,22 +110,35 @@ namespace FilePageNavigator.Tests
         }
 
         /// <summary>
-        /// Answers the message boxes that the action shows with this button, instead of the
-        /// host's closing them.
+        /// Answers every message box that the action shows with this button, instead of the
+        /// host's closing them, and gives how many there were.
         /// </summary>
-        private static void Answer(MainFormHost host, string button, Action act)
+        private static int Answer(MainFormHost host, string button, Action act)
         {
             var closer = Ui.Field<Timer>(host.Ui, "_timer");
             closer.Stop();
+            int boxes = 0;
             try
             {
-                using (DialogAnswer.MessageBox(button))
+                using (var answer = new Timer { Interval = 50 })
+                {
+                    answer.Tick += (s, e) =>
+                    {
+                        foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                        {
+                            boxes++;
+                            box.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+                        }
+                    };
+                    answer.Start();
                     act();
+                }
             }
             finally
             {
                 closer.Start();
             }
+            return boxes;
         }
 
         private static string[] Files(string dir)
@@ -228,10 +241,10 @@ namespace FilePageNavigator.Tests
                 Press(host, "ToolStripMenuItemMove", Keys.F6);
                 Commands(host).SelectAll();
 
-                Answer(host, "No", () => host.Item("toolStripButtonDelete").PerformClick());
+                Assert.Equal(1, Answer(host, "No", () => host.Item("toolStripButtonDelete").PerformClick()));
                 Assert.Equal(2, Ops(host).Length);
 
-                Answer(host, "Yes", () => host.Item("toolStripButtonDelete").PerformClick());
+                Assert.Equal(1, Answer(host, "Yes", () => host.Item("toolStripButtonDelete").PerformClick()));
                 Assert.Empty(Ops(host));
                 Assert.False(host.Item("toolStripButtonEditOper").Enabled);
                 Assert.False(host.Item("toolStripButtonDelete").Enabled);
@@ -320,15 +333,144 @@ namespace FilePageNavigator.Tests
                 host.FileGrid.Rows[Array.IndexOf(host.Names(), "file2.txt")].Selected = true;
                 host.FileGrid.Rows[Array.IndexOf(host.Names(), "page.html")].Selected = true;
 
-                Answer(host, "No", () => CmdKey(host, Keys.Delete | Keys.Shift));
+                Assert.Equal(1, Answer(host, "No", () => CmdKey(host, Keys.Delete | Keys.Shift)));
                 Assert.Equal(5, Files(host.Src).Length);
 
                 int logBefore = LogLength();
-                Answer(host, "Yes", () => CmdKey(host, Keys.Delete | Keys.Shift));
+                Assert.Equal(1, Answer(host, "Yes", () => CmdKey(host, Keys.Delete | Keys.Shift)));
                 Assert.Equal(new[] { "doc.pdf", "file10.txt", "notes.md" }, Files(host.Src));
                 Assert.Equal(new[] { "doc.pdf", "file10.txt", "notes.md" }, host.Names().OrderBy(n => n));
                 Assert.Equal("удалено безвозвратно 2 в исходной", Status(host));
                 Assert.Equal(2, NewLogLines(logBefore).Count(l => l.Contains("Удалено: ")));
+            }
+        }
+
+        /// <summary>
+        /// The delete command's menu child that deletes without asking: the question would come
+        /// from Apply's worker thread.
+        /// </summary>
+        private static void NewDeleteWithoutQuestion(MainFormHost host)
+        {
+            Child(host, "ToolStripMenuItemDel", i => !(bool)i.Tag).PerformClick();
+        }
+
+        [Fact]
+        public void Apply_HandsAFailedCopysFilesToALaterDelete_AndShowsOnlyTheErrorsInTheBox()
+        {
+            string dest;
+            using (var host = NewHost(out dest))
+            {
+                File.WriteAllText(Path.Combine(dest, "notes.md"), "old");
+                Tick(host, "file2.txt", "notes.md");
+                Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                TickTarget(host, "Dest");
+                NewDeleteWithoutQuestion(host);
+                Tick(host, "notes.md", "page.html");
+                Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                Tick(host, "file10.txt");
+                TickTarget(host, "Dest");
+
+                Apply(host, () => host.Item("toolStripButtonApply").PerformClick());
+
+                // notes.md, which the copy could not write, stays in the folder and in Dest.
+                Assert.Equal(new[] { "doc.pdf", "file10.txt", "file2.txt", "notes.md" }, Files(host.Src));
+                Assert.Equal("old", File.ReadAllText(Path.Combine(dest, "notes.md")));
+                Assert.Equal(new[] { "file10.txt", "file2.txt", "notes.md" }, Files(dest));
+                var box = host.Ui.MessageBoxTexts.Single();
+                Assert.Contains("notes.md", box);
+                Assert.DoesNotContain("скопировано", box);
+                Assert.Equal("скопировано 1 в Dest; удалено 1, пропущено 1 в исходной; скопировано 1 в Dest", Status(host));
+                // The delete command's files were greyed for the last command: none is, now that
+                // the commands are gone.
+                Assert.Empty(Greyed(host));
+            }
+        }
+
+        [Fact]
+        public void GreyedFiles_AreTheEarlierMovesAndDeletes_AndAnEarlierCommandTakesFilesFromTheLaterOnes()
+        {
+            string dest;
+            using (var host = NewHost(out dest))
+            {
+                Tick(host, "file2.txt");
+                Press(host, "ToolStripMenuItemMove", Keys.F6);
+                NewDeleteWithoutQuestion(host);
+                Assert.Equal(new[] { "file2.txt" }, Greyed(host));
+                Tick(host, "file2.txt", "file10.txt", "notes.md");
+                var del = Ops(host)[1];
+                Assert.Equal(new[] { "file10.txt", "notes.md" }, del.FilesBefore.OrderBy(n => n));
+
+                Select(host, 0);
+                Assert.Empty(Greyed(host));
+                Assert.Equal(new[] { "file2.txt" }, Ticked(host));
+                Tick(host, "file10.txt");
+                Assert.Equal(new[] { "notes.md" }, del.FilesBefore);
+
+                Select(host, 1);
+                Assert.Equal(new[] { "file10.txt", "file2.txt" }, Greyed(host));
+                Assert.Equal(new[] { "notes.md" }, Ticked(host));
+
+                Commands(host).SelectAll();
+                Answer(host, "Yes", () => host.Item("toolStripButtonDelete").PerformClick());
+                Assert.Empty(Greyed(host));
+            }
+        }
+
+        [Fact]
+        public void Cancel_StopsTheRun_AndTheLogNamesTheFolder()
+        {
+            string dest;
+            using (var host = NewHost(out dest))
+            {
+                Tick(host, "file2.txt", "notes.md");
+                Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                TickTarget(host, "Dest");
+                NewDeleteWithoutQuestion(host);
+                Tick(host, "page.html");
+                var cancel = host.Item("toolStripButtonCancel");
+                EventHandler<string> cancelAfterFirst = null;
+                cancelAfterFirst = (s, e) =>
+                {
+                    Ops(host)[0].AfterFileProcessed -= cancelAfterFirst;
+                    host.Form.Invoke(new Action(cancel.PerformClick));
+                };
+                Ops(host)[0].AfterFileProcessed += cancelAfterFirst;
+                int logBefore = LogLength();
+
+                Apply(host, () => host.Item("toolStripButtonApply").PerformClick());
+
+                Assert.Equal(1, Files(dest).Length);
+                Assert.Contains("page.html", Files(host.Src));
+                Assert.Equal("Выполнение команд было отменено", Status(host));
+                Assert.Contains(NewLogLines(logBefore), l => l.Contains("Выполнение команды было отменено") && l.Contains(dest));
+            }
+        }
+
+        [Fact]
+        public void DeletingCommandsByKey_AsksOnceForTheSelectedRows()
+        {
+            string dest;
+            using (var host = NewHost(out dest))
+            {
+                Tick(host, "file2.txt");
+                Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                Press(host, "ToolStripMenuItemMove", Keys.F6);
+                Commands(host).SelectAll();
+                // The Del key asks UserDeletingRow for each selected row, as WinForms does on
+                // Windows (Mono's grid removes the rows unasked).
+                var deleting = typeof(DataGridView).GetMethod("OnUserDeletingRow", BindingFlags.Instance | BindingFlags.NonPublic);
+                Func<bool[]> pressDel = () => Commands(host).SelectedRows.Cast<DataGridViewRow>().Select(row =>
+                {
+                    var e = new DataGridViewRowCancelEventArgs(row);
+                    deleting.Invoke(Commands(host), new object[] { e });
+                    return e.Cancel;
+                }).ToArray();
+
+                bool[] cancelled = null;
+                Assert.Equal(1, Answer(host, "No", () => cancelled = pressDel()));
+                Assert.Equal(new[] { true, true }, cancelled);
+                Assert.Equal(1, Answer(host, "Yes", () => cancelled = pressDel()));
+                Assert.Equal(new[] { false, false }, cancelled);
             }
         }
     }
