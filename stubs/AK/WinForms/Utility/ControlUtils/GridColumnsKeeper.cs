@@ -11,9 +11,10 @@ namespace AK.WinForms.Utility.ControlUtils
     /// <summary>
     /// Keeps a grid's column layout, by column name, when the grid makes its columns anew for its
     /// data source: for each new data source, and under Mono also when its handle is created. A text
-    /// column made for an Image property is turned into an image column; such a column outlives the
-    /// next binding, which Mono then puts in front, so the bound columns go back to the source's
-    /// order, which callers that take a column by index rely on.
+    /// column made for an Image property is turned into an image column. Not being the grid's own,
+    /// that column outlives the next binding and ends up in front of the columns made anew, so the
+    /// bound columns are put back in the source's order, which callers that take a column by index
+    /// rely on.
     /// </summary>
     public static class GridColumnsKeeper
     {
