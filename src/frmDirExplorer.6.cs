@@ -148,8 +148,9 @@ namespace FilePageNavigator
         private void ApplyProgressChanged(object s, string e2)
         {
             // Progress events may come from a worker thread, so the status text is set through
-            // BeginInvoke on the grid.
-            selGrid.BeginInvoke(new Action<string>(SetStatusBarText),
+            // Invoke on the grid: each one is shown before the command ends and Apply writes its
+            // result.
+            selGrid.Invoke(new Action<string>(SetStatusBarText),
                 string.Format("{0} в {1}", e2, CurAppliedDirPath));
         }
 

@@ -125,7 +125,7 @@ namespace FilePageNavigator
           operFilesProgressBar.Maximum = curOper.FilesBefore.Count;
           operFilesProgressBar.Value = 0;
           // The command runs on a worker thread: its progress reaches the status bar through
-          // BeginInvoke, and its folder is kept for the cancel log; both go after the command.
+          // Invoke, and its folder is kept for the cancel log; both go after the command.
           curOper.AfterFileProcessed += ApplyProgressChanged;
           curOper.FilesProcessRestart += ApplyDirPathChanged;
 

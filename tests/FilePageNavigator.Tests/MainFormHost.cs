@@ -34,9 +34,13 @@ namespace FilePageNavigator.Tests
             Tags = new XMLFolderTagService(TestFileName("FolderTags.xml"));
             IBindingListFactory<FileIconView> bindListFactory = new FileIconViewSortBindListFactory(new FileIconViewSorterFactory());
             Properties.Settings.Default.LastFolder = Src;
+            // The settings file is shared by every run: the files open sorted by name.
+            Properties.Settings.Default.FilesSortColumn = "Name";
+            Properties.Settings.Default.FilesSortDirection = (int)SortDirection.Asc;
             Form = new frmDirExplorer(Folders, Favorites, Tags, bindListFactory);
             Form.Show();
-            Ui.WaitUntil(() => Names().Length == 5);
+            // The load ends with the refresh button on, once the files' store for Refresh exists.
+            Ui.WaitUntil(() => Names().Length == 5 && Get<Button>("btnRefresh").Enabled);
         }
 
         private string TestFileName(string name)
