@@ -131,6 +131,9 @@ namespace FilePageNavigator
             // The shortcut goes on that checked child, so a key press repeats the chosen mode. F5,
             // F6, F8 and F9 must stay the same as in GetShortcutByParentToolStrip, which moves
             // them when the choice changes.
+            // Mono takes a menu item's shortcut only once the item is laid out in its drop-down.
+            foreach (var menu in new[] { ToolStripMenuItemCopy, ToolStripMenuItemMove, ToolStripMenuItemCopyDel })
+                menu.DropDown.PerformLayout();
             ToolStripMenuItemHelper.EnsureConfirmChosen(ToolStripMenuItemCopy, (ConfirmType)Properties.Settings.Default.CopyConfirmType);
             ToolStripMenuItemHelper.GetFirstChildChecked(ToolStripMenuItemCopy).ShortcutKeys = Keys.F5;
             ToolStripMenuItemHelper.EnsureConfirmChosen(ToolStripMenuItemMove, (ConfirmType)Properties.Settings.Default.MoveConfirmType);
@@ -142,6 +145,7 @@ namespace FilePageNavigator
             // confirming item.
             AddToolStripConfirmMenu(ToolStripMenuItemDel, (path, needConfirm) => new DelOperation(path, needConfirm), true);
             AddToolStripConfirmMenu(ToolStripMenuItemDel, (path, needConfirm) => new DelOperation(path, needConfirm), false);
+            ToolStripMenuItemDel.DropDown.PerformLayout();
             ToolStripMenuItemHelper.EnsureConfirmChosen(ToolStripMenuItemDel, true);
             ToolStripMenuItemHelper.GetFirstChildChecked(ToolStripMenuItemDel).ShortcutKeys = Keys.F8;
 

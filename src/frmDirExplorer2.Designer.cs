@@ -54,7 +54,7 @@ namespace FilePageNavigator
             this.splitter2 = new System.Windows.Forms.Splitter();
             this.pnModifiers = new System.Windows.Forms.Panel();
             this.pnOperations = new System.Windows.Forms.Panel();
-            this.dgvOperation = new System.Windows.Forms.DataGridView();
+            this.dgvOperation = new AK.WinForms.Utility.UserControls.DeletingRowsGrid();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.toolStripDropDownButtonNewOperation = new System.Windows.Forms.ToolStripDropDownButton();
             this.ToolStripMenuItemCopy = new System.Windows.Forms.ToolStripMenuItem();

@@ -55,11 +55,11 @@ namespace FilePageNavigator.Tests
         }
 
         /// <summary>
-        /// A command key: the menu child that carries it, as Load and the menu clicks set it.
+        /// A command key, which the menu child that Load or a menu click gave it takes.
         /// </summary>
-        private static void Press(MainFormHost host, string menu, Keys key)
+        private static void Press(MainFormHost host, Keys key)
         {
-            Child(host, menu, i => i.ShortcutKeys == key).PerformClick();
+            Assert.True(CmdKey(host, key));
         }
 
         private static bool CmdKey(MainFormHost host, Keys keys)
@@ -176,10 +176,10 @@ namespace FilePageNavigator.Tests
                 Assert.Equal(dest, copy.TargetFolders.Single().Path);
 
                 // F6, F8 and F9 add the other commands; each becomes the current one.
-                Press(host, "ToolStripMenuItemMove", Keys.F6);
-                Press(host, "ToolStripMenuItemDel", Keys.F8);
+                Press(host, Keys.F6);
+                Press(host, Keys.F8);
                 Assert.True(Container(host).GetControl<ucDelete>().Visible);
-                Press(host, "ToolStripMenuItemCopyDel", Keys.F9);
+                Press(host, Keys.F9);
                 Assert.Equal(new[] { typeof(CopyOperation), typeof(MoveOperation), typeof(DelOperation), typeof(CopyDelOperation) },
                     Ops(host).Select(o => o.GetType()));
                 Assert.Equal(3, Commands(host).CurrentRow.Index);
@@ -196,7 +196,7 @@ namespace FilePageNavigator.Tests
             using (var host = NewHost(out dest))
             {
                 Tick(host, "file2.txt");
-                Press(host, "ToolStripMenuItemCopyDel", Keys.F9);
+                Press(host, Keys.F9);
                 var copyDel = Ops(host).Single();
                 string offered = null;
                 using (new DialogAnswer(f => f is frmOperation, f =>
@@ -237,8 +237,8 @@ namespace FilePageNavigator.Tests
             using (var host = NewHost(out dest))
             {
                 Tick(host, "file2.txt");
-                Press(host, "ToolStripMenuItemCopy", Keys.F5);
-                Press(host, "ToolStripMenuItemMove", Keys.F6);
+                Press(host, Keys.F5);
+                Press(host, Keys.F6);
                 Commands(host).SelectAll();
 
                 Assert.Equal(1, Answer(host, "No", () => host.Item("toolStripButtonDelete").PerformClick()));
@@ -265,7 +265,7 @@ namespace FilePageNavigator.Tests
                 {
                     Assert.True(Properties.Settings.Default.FixCommands);
                     Tick(host, "file2.txt");
-                    Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                    Press(host, Keys.F5);
                     TickTarget(host, "Dest");
 
                     Apply(host, () => host.Item("toolStripButtonApply").PerformClick());
@@ -291,9 +291,9 @@ namespace FilePageNavigator.Tests
             using (var host = NewHost(out dest))
             {
                 Tick(host, "file2.txt", "notes.md");
-                Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                Press(host, Keys.F5);
                 TickTarget(host, "Dest");
-                Press(host, "ToolStripMenuItemMove", Keys.F6);
+                Press(host, Keys.F6);
                 Tick(host, "file10.txt");
                 TickTarget(host, "Dest");
                 var cancel = host.Item("toolStripButtonCancel");
@@ -362,11 +362,11 @@ namespace FilePageNavigator.Tests
             {
                 File.WriteAllText(Path.Combine(dest, "notes.md"), "old");
                 Tick(host, "file2.txt", "notes.md");
-                Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                Press(host, Keys.F5);
                 TickTarget(host, "Dest");
                 NewDeleteWithoutQuestion(host);
                 Tick(host, "notes.md", "page.html");
-                Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                Press(host, Keys.F5);
                 Tick(host, "file10.txt");
                 TickTarget(host, "Dest");
 
@@ -393,7 +393,7 @@ namespace FilePageNavigator.Tests
             using (var host = NewHost(out dest))
             {
                 Tick(host, "file2.txt");
-                Press(host, "ToolStripMenuItemMove", Keys.F6);
+                Press(host, Keys.F6);
                 NewDeleteWithoutQuestion(host);
                 Assert.Equal(new[] { "file2.txt" }, Greyed(host));
                 Tick(host, "file2.txt", "file10.txt", "notes.md");
@@ -423,7 +423,7 @@ namespace FilePageNavigator.Tests
             using (var host = NewHost(out dest))
             {
                 Tick(host, "file2.txt", "notes.md");
-                Press(host, "ToolStripMenuItemCopy", Keys.F5);
+                Press(host, Keys.F5);
                 TickTarget(host, "Dest");
                 NewDeleteWithoutQuestion(host);
                 Tick(host, "page.html");
@@ -453,24 +453,17 @@ namespace FilePageNavigator.Tests
             using (var host = NewHost(out dest))
             {
                 Tick(host, "file2.txt");
-                Press(host, "ToolStripMenuItemCopy", Keys.F5);
-                Press(host, "ToolStripMenuItemMove", Keys.F6);
+                Press(host, Keys.F5);
+                Press(host, Keys.F6);
                 Commands(host).SelectAll();
-                // The Del key asks UserDeletingRow for each selected row, as WinForms does on
-                // Windows (Mono's grid removes the rows unasked).
-                var deleting = typeof(DataGridView).GetMethod("OnUserDeletingRow", BindingFlags.Instance | BindingFlags.NonPublic);
-                Func<bool[]> pressDel = () => Commands(host).SelectedRows.Cast<DataGridViewRow>().Select(row =>
-                {
-                    var e = new DataGridViewRowCancelEventArgs(row);
-                    deleting.Invoke(Commands(host), new object[] { e });
-                    return e.Cancel;
-                }).ToArray();
+                var key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                Action pressDel = () => key.Invoke(Commands(host), new object[] { new KeyEventArgs(Keys.Delete) });
 
-                bool[] cancelled = null;
-                Assert.Equal(1, Answer(host, "No", () => cancelled = pressDel()));
-                Assert.Equal(new[] { true, true }, cancelled);
-                Assert.Equal(1, Answer(host, "Yes", () => cancelled = pressDel()));
-                Assert.Equal(new[] { false, false }, cancelled);
+                Assert.Equal(1, Answer(host, "No", pressDel));
+                Assert.Equal(2, Ops(host).Length);
+                Assert.Equal(1, Answer(host, "Yes", pressDel));
+                Assert.Empty(Ops(host));
+                Assert.Empty(Ticked(host));
             }
         }
     }

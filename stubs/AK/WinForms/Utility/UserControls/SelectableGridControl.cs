@@ -86,35 +86,6 @@ namespace AK.WinForms.Utility.UserControls
             _grid.Sorted += (s, e) => InSortMouseDown = false;
         }
 
-        /// <summary>
-        /// The Delete key asks UserDeletingRow for each selected row and removes only the rows that
-        /// it does not cancel, as WinForms does on Windows; Mono's grid removes them unasked.
-        /// </summary>
-        private class DeletingRowsGrid : DataGridView
-        {
-            protected override bool ProcessDataGridViewKey(KeyEventArgs ke)
-            {
-                if (ke.KeyCode != Keys.Delete)
-                    return base.ProcessDataGridViewKey(ke);
-                if (!AllowUserToDeleteRows || IsCurrentCellInEditMode || SelectedRows.Count == 0)
-                    return false;
-                foreach (var row in SelectedRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToList())
-                {
-                    var e = new DataGridViewRowCancelEventArgs(row);
-                    OnUserDeletingRow(e);
-                    if (e.Cancel || row.DataGridView != this)
-                        continue;
-                    var list = DataSource as System.Collections.IList;
-                    if (list != null)
-                        list.Remove(row.DataBoundItem);
-                    else
-                        Rows.Remove(row);
-                    OnUserDeletedRow(new DataGridViewRowEventArgs(row));
-                }
-                return true;
-            }
-        }
-
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public DataGridView DataGrid { get { return _grid; } }
 
