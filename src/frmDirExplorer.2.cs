@@ -132,6 +132,9 @@ namespace FilePageNavigator
             // The shortcut goes on that checked child, so a key press repeats the chosen mode. F5,
             // F6, F8 and F9 must stay the same as in GetShortcutByParentToolStrip, which moves
             // them when the choice changes.
+            // Mono takes a menu item's shortcut only once the item is laid out in its drop-down.
+            foreach (var menu in new[] { ToolStripMenuItemCopy, ToolStripMenuItemMove, ToolStripMenuItemCopyDel })
+                menu.DropDown.PerformLayout();
             ToolStripMenuItemHelper.EnsureConfirmChosen(ToolStripMenuItemCopy, (ConfirmType)Properties.Settings.Default.CopyConfirmType);
             ToolStripMenuItemHelper.GetFirstChildChecked(ToolStripMenuItemCopy).ShortcutKeys = Keys.F5;
             ToolStripMenuItemHelper.EnsureConfirmChosen(ToolStripMenuItemMove, (ConfirmType)Properties.Settings.Default.MoveConfirmType);
@@ -143,6 +146,7 @@ namespace FilePageNavigator
             // confirming item.
             AddToolStripConfirmMenu(ToolStripMenuItemDel, (path, needConfirm) => new DelOperation(path, needConfirm), true);
             AddToolStripConfirmMenu(ToolStripMenuItemDel, (path, needConfirm) => new DelOperation(path, needConfirm), false);
+            ToolStripMenuItemDel.DropDown.PerformLayout();
             ToolStripMenuItemHelper.EnsureConfirmChosen(ToolStripMenuItemDel, true);
             ToolStripMenuItemHelper.GetFirstChildChecked(ToolStripMenuItemDel).ShortcutKeys = Keys.F8;
 
@@ -479,12 +483,13 @@ namespace FilePageNavigator
         private void AddOperation(OperationBase oper)
         {
             EnsureOperationDataSourceExists();
-            // _isFirstOper is true only while the very first row is being added. Handlers fired by
-            // Add can use it to spot the first operation.
+            // _isFirstOper is true only while the very first row is being added and made current.
+            // Handlers fired by Add or by GoToNewOperation (Mono's grid moves to the row only
+            // there) can use it to spot the first operation, whose files are the ticked ones.
             _isFirstOper = dgvOperation.Rows.Count == 0;
             ((SortableBindingList2<OperationBase>)dgvOperation.DataSource).Add(oper);
-            _isFirstOper = false;
             GoToNewOperation();
+            _isFirstOper = false;
             if (_afterApply)
             {
                 _ucContainer.HideControl(TxtLog);

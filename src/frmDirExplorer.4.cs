@@ -102,8 +102,9 @@ namespace FilePageNavigator
 
 			if (curOperation.GetType() == typeof(CopyDelOperation))
 			{
-				// For copy-and-delete only the CheckNo confirmation type is offered.
-				cTypes = new List<ConfirmType> { ConfirmType.CheckNo };
+				// For copy-and-delete only CheckReplace is offered on a match: as in its menu, which
+				// has no CheckNo item, since it has no executor for CheckNo.
+				cTypes = new List<ConfirmType> { ConfirmType.CheckReplace };
 				iconOperation = ToolStripMenuItemCopyDel.GetIconFromImage();
 			}
 
@@ -329,7 +330,10 @@ namespace FilePageNavigator
 				Select(tf => new Tuple<string, string>(tf.Path, tf.Alias)).
 				OrderBy(a => a).ToList();
 
+			// Refilling selects the first favourite, which must not navigate (as in Load).
+			this.cmbFavors.SelectedValueChanged -= this.cmbFavors_SelectedValueChanged;
 			this.cmbFavors.SetTupleSource(favFolders);
+			this.cmbFavors.SelectedValueChanged += this.cmbFavors_SelectedValueChanged;
 		}
 
 		private void toolStripButtonShowFavor_Click(object sender, EventArgs e)
@@ -664,6 +668,13 @@ namespace FilePageNavigator
 						foreach (var fa in filesAfter)
 						{
 							fa.Checked = true;
+						}
+
+						// The current command takes its files from the ticks, as after a click on a tick.
+						if (this.dgvOperation.CurrentRow != null)
+						{
+							((OperationBase)this.dgvOperation.CurrentRow.DataBoundItem).FilesBefore = this._source.Where(fiv => fiv.Checked).Select(fiv => fiv.GetFileName()).ToList();
+							this.dgvOperation.Refresh();
 						}
 
 						this.selGrid.Refresh();

@@ -172,10 +172,6 @@ namespace FilePageNavigator
         {
             InitializeComponent();
 
-            // Setting the saved folder below loads it, and a quick load binds the grid with this
-            // factory before the constructor ends.
-            _bindingListFactory = bindingListFactory;
-
             // These two buttons act as a mutually exclusive view switch, with the initial check
             // set from the image size mode below.
             _checkedToolStripViewList.Add(toolStripButtonDetail);
@@ -200,6 +196,10 @@ namespace FilePageNavigator
 
             ucFolderDlgSource.AfterEnter += (s, e) => { SetFileGridFocus(); };
 
+
+            // Set before the path: when the first folder's sort ends at once, its load binds the
+            // grid before the constructor goes on.
+            _bindingListFactory = bindingListFactory;
 
             // An empty or missing saved folder falls back to the user's documents folder.
             if (Settings.Default.LastFolder == null || Settings.Default.LastFolder == string.Empty)
