@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 
 namespace FilePageNavigator.ImageProviders
 {
@@ -16,10 +17,13 @@ namespace FilePageNavigator.ImageProviders
 
     /// <summary>
     /// Draws the first lines of a text file, as many as fit, into a thumbnail of the given size.
+    /// The caller may run it on a worker thread; it draws on the thread that created the provider
+    /// (the form's), since Mono's GDI+ crashes when two threads draw text at once.
     /// </summary>
     public class TexImageProvider : ImageProviderBase
     {
         private readonly TextProviderElement _element;
+        private readonly SynchronizationContext _drawContext = SynchronizationContext.Current;
 
         public TexImageProvider(TextProviderElement element)
         {
@@ -27,6 +31,15 @@ namespace FilePageNavigator.ImageProviders
         }
 
         public override Image CreateThumbnail(string FFileName, Size maxThumbnailSize)
+        {
+            if (_drawContext == null)
+                return Draw(FFileName, maxThumbnailSize);
+            Image image = null;
+            _drawContext.Send(_ => image = Draw(FFileName, maxThumbnailSize), null);
+            return image;
+        }
+
+        private Image Draw(string FFileName, Size maxThumbnailSize)
         {
             var lineCount = maxThumbnailSize.Height / _element.Font.Height + 1;
             var text = string.Join("\n", File.ReadLines(FFileName).Take(lineCount));
