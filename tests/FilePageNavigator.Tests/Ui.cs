@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace FilePageNavigator.Tests
 {
     /// <summary>
-    /// Runs form code on the test thread: awaits come back through the WinForms context, which
+    /// Runs form code on the test thread: awaits come back through a context of that thread, which
     /// WaitUntil pumps; message boxes that come up meanwhile are closed and their texts kept.
     /// </summary>
     public sealed class Ui : IDisposable
@@ -21,7 +21,12 @@ namespace FilePageNavigator.Tests
 
         public Ui()
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // Mono's WindowsFormsSynchronizationContext posts to one control made on the first thread
+            // that used it, while xunit may run a later test on another thread, whose awaits would
+            // then never come back. This context posts to a control of the test's thread, and the
+            // controls made meanwhile do not put Mono's back.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new ThreadContext());
             _timer.Tick += (s, e) =>
             {
                 // Under Mono a message box is a form of its own; its text is kept in msgbox_text.
@@ -67,6 +72,32 @@ namespace FilePageNavigator.Tests
         {
             _timer.Dispose();
             SynchronizationContext.SetSynchronizationContext(_previous);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
+        }
+
+        private sealed class ThreadContext : SynchronizationContext
+        {
+            private readonly Control _control = new Control();
+
+            public ThreadContext()
+            {
+                _control.CreateControl();
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _control.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                _control.Invoke(d, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
         }
     }
 }
