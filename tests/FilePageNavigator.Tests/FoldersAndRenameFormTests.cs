@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static FilePageNavigator.Tests.TargetFoldersTests;
 
 namespace FilePageNavigator.Tests
 {
@@ -30,45 +31,10 @@ namespace FilePageNavigator.Tests
             File.Delete(AK.Utility.SettingsHelper.GetSettingsFilePath(ProgramFoldersFile));
         }
 
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true).Single();
-        }
-
-        private static void SelectRow(DataGridView grid, Func<object, bool> which)
-        {
-            var row = grid.Rows.Cast<DataGridViewRow>().Single(r => which(r.DataBoundItem));
-            grid.ClearSelection();
-            grid.CurrentCell = row.Cells[1];
-            row.Selected = true;
-        }
-
-        private static void Click(Control root, string toolStrip, string button)
-        {
-            Find<ToolStrip>(root, toolStrip).Items[button].PerformClick();
-        }
-
         private static string[] Aliases(Control root)
         {
             return Find<DataGridView>(root, "DataGrid").Rows.Cast<DataGridViewRow>()
                 .Select(r => ((TargetFolder)r.DataBoundItem).Alias).OrderBy(a => a).ToArray();
-        }
-
-        /// <summary>
-        /// Fills and confirms the folder dialog that the click opens.
-        /// </summary>
-        private static void FolderDialog(Action click, string alias, string path)
-        {
-            using (new DialogAnswer(f => f is frmFolder, f =>
-            {
-                Find<TextBox>(f, "txtAlias").Text = alias;
-                if (path != null)
-                    Find<ucFileFolderDialog>(f, "ucFDPath").Path = path;
-                Find<Button>(f, "btnOK").PerformClick();
-            }))
-            {
-                click();
-            }
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace FilePageNavigator.Tests
             }
         }
 
-        private static T Find<T>(Control root, string name) where T : Control
+        internal static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single();
         }
@@ -114,7 +114,7 @@ namespace FilePageNavigator.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => ((TargetFolder)r.DataBoundItem).Alias).OrderBy(a => a).ToArray();
         }
 
-        private static void SelectRow(DataGridView grid, Func<object, bool> which)
+        internal static void SelectRow(DataGridView grid, Func<object, bool> which)
         {
             var row = grid.Rows.Cast<DataGridViewRow>().Single(r => which(r.DataBoundItem));
             grid.ClearSelection();
@@ -122,7 +122,7 @@ namespace FilePageNavigator.Tests
             row.Selected = true;
         }
 
-        private static void Click(Control root, string toolStrip, string button)
+        internal static void Click(Control root, string toolStrip, string button)
         {
             Find<ToolStrip>(root, toolStrip).Items[button].PerformClick();
         }
@@ -130,7 +130,7 @@ namespace FilePageNavigator.Tests
         /// <summary>
         /// Fills and confirms the folder dialog that the click opens.
         /// </summary>
-        private static void FolderDialog(Action click, string alias, string path)
+        internal static void FolderDialog(Action click, string alias, string path)
         {
             using (new DialogAnswer(f => f is frmFolder, f =>
             {
