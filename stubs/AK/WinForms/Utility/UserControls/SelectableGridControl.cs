@@ -143,11 +143,6 @@ namespace AK.WinForms.Utility.UserControls
                 if (SelectManagerReinitialization)
                     foreach (var item in source) item.Checked = false;
                 Source = source;
-                // Mono keeps the image columns that GridColumnsKeeper put in through a new list,
-                // ahead of the columns it makes anew; without them the columns keep their order.
-                if (_grid.DataSource != null)
-                    foreach (var image in _grid.Columns.OfType<DataGridViewImageColumn>().ToList())
-                        _grid.Columns.Remove(image);
                 _grid.DataSource = bindingList;
                 var check = _grid.Columns[CheckedColumn];
                 if (check != null)
