@@ -181,7 +181,7 @@ namespace FilePageNavigator.Tests
         {
             Start();
             Record(("file10.txt", _host.Src, 0), ("file10.txt", _host.Src, 3), ("doc.pdf", _host.Src, 1));
-            // As on the first start: no sort kept yet.
+            // No sort column kept: the grid opens unsorted.
             Settings.Default.FileStatSortColumn = "";
             string[] rows = null;
             using (new DialogAnswer(f => f is frmStat, f =>
@@ -426,6 +426,26 @@ namespace FilePageNavigator.Tests
                 (s.FixCommands, s.PanelFilesWidth, s.FilesSortColumn, s.FilesSortDirection) = saved;
                 s.Save();
             }
+        }
+
+        [Fact]
+        public void FirstStartOnAFreshProfile_SavesTheDefaultSorts_SoTheSecondStartOpensACommandCard()
+        {
+            // A fresh profile: the tests' settings folder is removed.
+            var local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            foreach (var company in Directory.GetDirectories(local))
+                foreach (var app in Directory.GetDirectories(company, typeof(FilesFormTests).Assembly.GetName().Name + "_*"))
+                    Directory.Delete(app, true);
+            Settings.Default.Reload();
+            using (new MainFormHost()) { }
+            Settings.Default.Reload();
+
+            Start();
+            Grid.Rows[0].Cells["Checked"].Value = true;
+            Ui.Field<ToolStripMenuItem>(_host.Form, "ToolStripMenuItemCopy").PerformClick();
+            var card = Ui.Field<ucContainer>(_host.Form, "_ucContainer").GetControl<ucTargetFolders>();
+            Assert.Equal("Alias", ((DataGridView)card.Controls.Find("DataGrid", true).Single()).SortedColumn.Name);
+            Assert.Equal("FileName", Settings.Default.FileStatSortColumn);
         }
     }
 

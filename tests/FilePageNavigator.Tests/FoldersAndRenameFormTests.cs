@@ -18,14 +18,6 @@ namespace FilePageNavigator.Tests
         /// </summary>
         private const string ProgramFoldersFile = "Folders.xml";
 
-        public FoldersAndRenameFormTests()
-        {
-            // Under Mono, Settings.Save writes a setting that was never assigned as an empty value,
-            // so a run whose form closed without a command card leaves no sort column for the next.
-            var column = Properties.Settings.Default.Properties["TargetFoldersSortColumn"];
-            Properties.Settings.Default.TargetFoldersSortColumn = (string)column.DefaultValue;
-        }
-
         public void Dispose()
         {
             File.Delete(AK.Utility.SettingsHelper.GetSettingsFilePath(ProgramFoldersFile));
