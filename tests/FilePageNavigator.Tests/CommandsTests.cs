@@ -157,6 +157,29 @@ namespace FilePageNavigator.Tests
         }
 
         [Fact]
+        public void TicksClickedInTwoRows_CountAtOnce_AndANewCommandTakesBoth()
+        {
+            string dest;
+            using (var host = NewHost(out dest))
+            {
+                var grid = host.FileGrid;
+                foreach (var name in new[] { "file2.txt", "notes.md" })
+                {
+                    // The grid's own mouse handling at the point of the row's tick box, in Mono's order.
+                    var box = grid.GetCellDisplayRectangle(grid.Columns["Checked"].Index, Array.IndexOf(host.Names(), name), false);
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
+                    foreach (var handler in new[] { "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                        typeof(DataGridView).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+                }
+
+                Assert.Equal(new[] { "file2.txt", "notes.md" }, Ticked(host));
+                Assert.StartsWith("Отмечено 2 из 5", Ui.Find<Label>(host.Form).Single(l => l.Name == "lblSelectedInfo").Text);
+                Child(host, "ToolStripMenuItemCopy", i => (ConfirmType)i.Tag == ConfirmType.CheckReplace).PerformClick();
+                Assert.Equal(new[] { "file2.txt", "notes.md" }, ((CopyOperation)Ops(host).Single()).FilesBefore.OrderBy(n => n));
+            }
+        }
+
+        [Fact]
         public void NewCommand_TakesTheTickedFiles_AndItsCardFillsTheTargets()
         {
             string dest;

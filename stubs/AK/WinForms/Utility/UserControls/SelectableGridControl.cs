@@ -60,6 +60,12 @@ namespace AK.WinForms.Utility.UserControls
                 if (_grid.IsCurrentCellDirty && _grid.CurrentCell is DataGridViewCheckBoxCell)
                     _grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             };
+            _grid.CellContentClick += (s, e) =>
+            {
+                // Mono raises no dirty state for a tick: the click on the box ends its edit.
+                if (_grid.CurrentCell is DataGridViewCheckBoxCell)
+                    _grid.EndEdit();
+            };
             _grid.CellValueChanged += (s, e) =>
             {
                 if (_inTickAll || e.RowIndex < 0 || e.ColumnIndex < 0
