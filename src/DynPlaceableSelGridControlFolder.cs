@@ -129,8 +129,9 @@ namespace FilePageNavigator {
             };
 
             DataGrid.DoubleClick += (s, e2) => {
-                // Double-clicking the checkbox column only ticks it and does not open the editor.
-                if(DataGrid.CurrentCell.ColumnIndex == 0) return; // чекбокс
+                // Double-clicking the checkbox column only ticks it and does not open the editor. An
+                // empty grid has no current cell, and Edit then finds no row.
+                if(DataGrid.CurrentCell?.ColumnIndex == 0) return; // чекбокс
                 Edit();
             };
         }

@@ -20,14 +20,15 @@ namespace FilePageNavigator {
         /// the object is left unchanged and null is returned.
         /// </summary>
         public Tuple<bool, FolderTag> Edit(FolderTag ft) {
-            var frm = new frmTag(ft.Name, CheckNameNotExists);
-            if(_icon != null)
-                frm.Icon = _icon;
+            using(var frm = new frmTag(ft.Name, CheckNameNotExists)) {
+                if(_icon != null)
+                    frm.Icon = _icon;
 
-            if(frm.ShowDialog() == DialogResult.OK) {
-                ft.Name = frm.TagName;
+                if(frm.ShowDialog() == DialogResult.OK) {
+                    ft.Name = frm.TagName;
 
-                return new Tuple<bool, FolderTag>(true, ft);
+                    return new Tuple<bool, FolderTag>(true, ft);
+                }
             }
 
             return new Tuple<bool, FolderTag>(false, null);

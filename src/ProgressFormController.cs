@@ -49,7 +49,7 @@ namespace FilePageNavigator
             Task.Run(() =>
             {
                 // The form is created and shown on a pool thread, so this field stays null for a
-                // while and Report checks for that.
+                // while; Report checks for that, and the continuation waits for it.
                 _frmCommandProgress =
                         new frmCommandProgress(_locker, progressObjs.Count(), cts) { Text = formText };
                 _frmCommandProgress.ShowDialog();
@@ -64,6 +64,7 @@ namespace FilePageNavigator
                 //в случае отмены
                 if (t.IsCanceled) MsgBoxHelper.MsgInform("Операция была отменена!");
                 //так или иначе останавливается Монитор, закрывая форму прогресса.
+                SpinWait.SpinUntil(() => _frmCommandProgress != null && _frmCommandProgress.IsHandleCreated);
                 _frmCommandProgress.Quit();
                 //диспозится токен
                 try { cts.Dispose(); } catch (Exception) { }

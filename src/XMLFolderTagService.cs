@@ -119,7 +119,8 @@ namespace FilePageNavigator
         private int _delsCount = 0;
         /// <summary>
         /// The first Delete after a load or save swaps in copies of the rows. Rows held from the
-        /// earlier list then match nothing, so Remove fails and the method throws.
+        /// earlier list still find their copies, since views are equal by Id and Name; a row that
+        /// matches nothing makes the method throw.
         /// </summary>
         public int Delete(FolderTagView item)
         {

@@ -59,8 +59,8 @@ namespace FilePageNavigator
 
         /// <summary>
         /// Removes the given tag ids from every folder and writes the file at once. It works on a
-        /// fresh read from disk, so the list behind Store stays as it was, and a later SaveChanges
-        /// can write back the removed tags.
+        /// fresh read from disk and on the list behind Store, so a later SaveChanges does not write
+        /// back the removed tags.
         /// </summary>
         public void DelTags(IEnumerable<int> tagsIds)      
         {
@@ -70,7 +70,7 @@ namespace FilePageNavigator
 
             foreach (var tId in tagsIds)
             {
-                foreach(var item in data)
+                foreach(var item in data.Concat(_tFolderSource ?? new List<TargetFolderView>()))
                 {
                     // Remove drops only the first match, so a tag listed twice on one folder keeps
                     // one entry.
@@ -99,8 +99,9 @@ namespace FilePageNavigator
         private bool _firstDel = true;
         private int _delsCount = 0;
         /// <summary>
-        /// The first call replaces the rows with copies, as in the tag service. A failed Remove is
-        /// ignored here, but the count still goes up.
+        /// The first call replaces the rows with copies, as in the tag service; a row held from the
+        /// earlier list still finds its copy, since views are equal by Alias and Path. A failed
+        /// Remove is ignored here, but the count still goes up.
         /// </summary>
         public int Delete(TargetFolderView item)
         {

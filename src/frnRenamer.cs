@@ -14,7 +14,8 @@ namespace FilePageNavigator
     public partial class frnRenamer : Form
     {
         /// <summary>
-        /// Files to rename, as passed in by the caller; copied to a list when renaming starts.
+        /// Files to rename, as passed in by the caller and then as each OK click left them; copied to
+        /// a list when renaming starts.
         /// </summary>
         private IEnumerable<string> _fivs;
         private string _folderPath;
@@ -93,6 +94,8 @@ namespace FilePageNavigator
         {
             SimpleLogger sl = new SimpleLogger(true);
             var ersOv = new List<IResultMessage>();
+            // Errors of an earlier click no longer hold.
+            AllErrors = null;
             var okMsgs = new List<string>();
             var ols = new List<Tuple<string, List<IResultLog>>>();
             var fivs = _fivs.ToList();
@@ -139,6 +142,8 @@ namespace FilePageNavigator
             // True when at least one operation reported success, even if others failed.
             Renamed = okMsgs.Count > 0;
             FilesAfter = fivs;
+            // Another click starts from the names on disk now.
+            _fivs = fivs;
         }
 
         /// <summary>

@@ -220,10 +220,10 @@ namespace FilePageNavigator
 						{
 							txtPath.Text = _prevPath;
 						}
-						else
-						{
-							_keyEnterWasDown = false;
-						}
+					}
+					else
+					{
+						_keyEnterWasDown = false;
 					}
 				}
 

@@ -70,6 +70,8 @@ namespace FilePageNavigator
         {
             cmbRenameType.SetComboTupleSource(EnumHelper.GetEnumDescriptionsSource<RenameType>()
                 .Where(t => t.Item1 != RenameType.NotSet).ToList());
+            // A type set before Load is selected now, so SetRenameControl keeps it.
+            if (_rnType != RenameType.NotSet) cmbRenameType.SetSelectedValue(_rnType);
             // SetRenameControl runs once here, after the list is bound and the flag is cleared.
             _isLoading = false;
             SetRenameControl();
@@ -99,6 +101,8 @@ namespace FilePageNavigator
             var ctl = GetControlByRenameType(_rnType);
 
 
+            // The old rule control and spacers are disposed as well as removed.
+            pbFill.Controls.Cast<Control>().ToList().ForEach(c => c.Dispose());
             pbFill.Controls.Clear();
             if (ctl != null)
             {

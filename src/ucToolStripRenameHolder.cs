@@ -168,6 +168,8 @@ namespace FilePageNavigator
         /// </summary>
         private void ChangeCurrentRenameControl(Mode mode)
         {
+            // The replaced control is disposed as well as removed.
+            pnFill.Controls.Cast<Control>().ToList().ForEach(old => old.Dispose());
             pnFill.Controls.Clear();
             var c = GetControlByMode(_mode);
             c.Dock = DockStyle.Fill;

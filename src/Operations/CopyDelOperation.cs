@@ -148,10 +148,9 @@ namespace FilePageNavigator.Operations {
                                     targetFolder.Path, true) : null,
                                     res.Item2, "cкопировано {0}", 
                                     "ошибка при копировании {0}");
-                        // Exclusion depends on the exception, not on the success flag. A copy that
-                        // reports no success and no exception is logged as failed but its original
-                        // is still deleted.
-                        if (res.Item2 != null) {
+                        // A copy that reports no success, with or without an exception, keeps its
+                        // original.
+                        if (!res.Item1 || res.Item2 != null) {
                             excludeFiles.Add(file);
                         }
                     }

@@ -119,17 +119,20 @@ namespace FilePageNavigator.Operations
             else
             {
               var fileFullDest = Path.Combine(_targetFolder.Path, file);
-              // File.Move cannot overwrite, so an existing target is deleted first; if the move
-              // then fails, the old target file is already gone.
+              // File.Move cannot overwrite, so an existing target is overwritten by a copy and the
+              // source deleted after it; if the copy fails, the old target file is kept.
               if (File.Exists(fileFullDest))
               {
-                File.Delete(fileFullDest);
+                File.Copy(Path.Combine(_sourceFolder, file), fileFullDest, true);
+                File.Delete(Path.Combine(_sourceFolder, file));
                 AddLog(new ResultLogWarnDetailInFolder("Заменен при перемещении файлом из исходной папки",
                                                         file, _targetFolder.Path));
                 replaced++;
               }
-
-              File.Move(Path.Combine(_sourceFolder, file), fileFullDest);
+              else
+              {
+                File.Move(Path.Combine(_sourceFolder, file), fileFullDest);
+              }
               _fileInDirCount++;
               AddLog(new ResultLogInfoDetailInFolder("Перемещено", file, _targetFolder.Path));
               OnAfterFileProcessed(string.Format("перемещено {0}", file));

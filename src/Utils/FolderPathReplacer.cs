@@ -71,9 +71,10 @@ namespace FilePageNavigator.Utils
             {
                 // Collapsing all runs also turns a leading \\ into \, so one backslash is added
                 // back to restore the network prefix. Example: \\\\srv\\a becomes \\srv\a.
+                bool share = replaceable.StartsWith(@"\\");
                 replaceable = this.DoubleAndMoreSlashregex.Replace(replaceable, @"\");
 
-                if (replaceable.StartsWith(@"\"))
+                if (share)
                 {
                     replaceable = @"\" + replaceable;
                 }

@@ -35,6 +35,15 @@ namespace FilePageNavigator.Tests
                         Directory.GetFiles(tmp.Path).Select(Path.GetFileName).OrderBy(n => n));
                     Ui.WaitUntil(() => ui.MessageBoxTexts.Count > 0);
                     Assert.Contains("old_2.txt", ui.MessageBoxTexts.Single());
+
+                    // Another try goes on from the names on disk, and with no errors OK closes.
+                    replaceItems[1].Text = "";
+                    prePostItems[0].Text = "z_";
+                    prePostItems[2].Text = "";
+                    Ui.Field<Button>(frm, "btnOk").PerformClick();
+                    Assert.Equal(new[] { "z_x_new_1_y.txt", "z_x_old_2_y.txt" }, frm.FilesAfter);
+                    frm.Close();
+                    Assert.False(frm.Visible);
                 }
             }
         }

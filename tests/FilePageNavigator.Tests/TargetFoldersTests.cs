@@ -248,6 +248,22 @@ namespace FilePageNavigator.Tests
         }
 
         [Fact]
+        public void TagList_DoubleClickOnAnEmptyList_OpensNothing()
+        {
+            var list = new DynPlaceableSelGridControlFolder(new XMLFolderTagService(TestFileName("FolderTags.xml")),
+                "Name", ListSortDirection.Ascending) { SelectedInfoVisible = false };
+            using (var host = new frmLookup())
+            {
+                host.AddLookupControl(list);
+                host.Show();
+                Pump();
+                typeof(DataGridView).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(Grid(host), new object[] { EventArgs.Empty });
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmTag);
+            }
+        }
+
+        [Fact]
         public void TagFilter_LeavesTheFoldersWithTheTickedTag()
         {
             Form host;

@@ -45,6 +45,11 @@ namespace FilePageNavigator.Tests
             var third = new XMLTargetFolderService(file).GetAllViews();
             Assert.Equal("Книги 2", third.Single().Alias);
             Assert.Equal("/tmp/books", third.Single().Path);
+
+            // A deleted tag stays deleted through a later save of the loaded list.
+            second.DelTags(new[] { 1 });
+            second.SaveChanges();
+            Assert.Empty(new XMLTargetFolderService(file).GetAllViews().Single().Tags);
         }
 
         [Fact]

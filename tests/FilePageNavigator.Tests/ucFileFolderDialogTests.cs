@@ -33,6 +33,17 @@ namespace FilePageNavigator.Tests
                 Assert.False(dlg.ChangePath(tmp.Path));
                 Assert.Equal(books, dlg.Path);
                 Assert.Single(changes);
+
+                // After Enter and a leaving of the box, an edit left without Enter goes back to the
+                // accepted path.
+                var box = dlg.Controls.OfType<TextBox>().Single();
+                Action<string, object> raise = (name, e) => typeof(TextBox).GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(box, new[] { e });
+                box.Text = tmp.Path;
+                raise("OnKeyDown", new KeyEventArgs(Keys.Return));
+                raise("OnLostFocus", EventArgs.Empty);
+                box.Text = tmp.Sub("Другая");
+                raise("OnLostFocus", EventArgs.Empty);
+                Assert.Equal(books, box.Text);
                 form.Close();
             }
         }
