@@ -35,15 +35,16 @@ namespace FilePageNavigator
 
         public Image GetOrAdd(ImagesConcDictionary imagesDict, string fullPath)
         {
-            // The comparison is case-sensitive, so ".ICO" goes through the cache. Other .ico files
-            // carry their own picture, which is extracted on every call and never cached.
-            if (Path.GetExtension(fullPath) != ".ico")
+            // An .ico file, in any case, carries its own picture, which is extracted on every call
+            // and never cached.
+            if (!Path.GetExtension(fullPath).Equals(".ico", System.StringComparison.OrdinalIgnoreCase))
             {
                 return AddWithCheck(imagesDict, Path.GetExtension(fullPath));
             }
             else
             {
-                return Icon.ExtractAssociatedIcon(fullPath).ToBitmap();
+                using (var icon = Icon.ExtractAssociatedIcon(fullPath))
+                    return icon.ToBitmap();
             }
         }
     }

@@ -55,8 +55,9 @@ namespace FilePageNavigator
             {
                 // The handler removes itself first, so SetResult runs once; a second SetResult
                 // would throw.
-                Proc.Exited -= exited;
-                taskCompletionSource.SetResult(Proc.Id);
+                // The process that exited is the sender; Proc may be a later one by now.
+                ((Process)s).Exited -= exited;
+                taskCompletionSource.SetResult(((Process)s).Id);
             };
             // Raising is enabled and the handler attached before Start, so even an immediate exit
             // completes the task.

@@ -305,8 +305,11 @@ namespace FilePageNavigator
         private Image EnlargeIcon(Icon ico)
         {
             // Any icon size is scaled to 32x32 so all icons in the grid match.
-            Bitmap bitmap = new Bitmap(ico.ToBitmap(), new Size(32, 32));
-            return bitmap;
+            using (var icoBitmap = ico.ToBitmap())
+            {
+                Bitmap bitmap = new Bitmap(icoBitmap, new Size(32, 32));
+                return bitmap;
+            }
         }
 
         public Image GetThumbnail(string FFileName, Size thumbSize)
@@ -332,7 +335,8 @@ namespace FilePageNavigator
                         {
                             // The image is cloned before the GDI bitmap is deleted, so the
                             // returned image does not depend on the freed handle.
-                            image = (Image)ImageHelperForms.FromHBitmapWithAlpha(hBitmap).Clone();
+                            using (var fromHandle = ImageHelperForms.FromHBitmapWithAlpha(hBitmap))
+                                image = (Image)fromHandle.Clone();
                         }
                         finally
                         {

@@ -31,9 +31,9 @@ namespace FilePageNavigator
                     MsgBoxHelper.MsgExclam(String.Format("Директория {0} не существует!", sPath));
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                ex.MsgErr();
             }
         }
 

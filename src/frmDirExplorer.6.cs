@@ -136,13 +136,13 @@ namespace FilePageNavigator
 
         private void FillCurrentImgList()
         {
-            // .ico files are left out of the per-extension image cache.
-            foreach (var ext in _source.Select(fiv => fiv.Ext).Distinct().Where(ext => ext != ".ico"))
+            // .ico files, in any case, are left out of the per-extension image cache.
+            foreach (var ext in _source.Select(fiv => fiv.Ext).Distinct().Where(ext => !ext.Equals(".ico", StringComparison.OrdinalIgnoreCase)))
                 _curImagesDict.AddWithCheck(ext);
         }
 
         //--------------------------------------------------------------------------
-        private static bool IsCheckCol(DataGridViewColumn col) => col.DisplayIndex != 0;
+        private static bool IsCheckCol(DataGridViewColumn col) => col.DisplayIndex == 0;
         private static bool IsNameCol(DataGridViewColumn col) => col.DisplayIndex != 0;
 
         private void ApplyProgressChanged(object s, string e2)

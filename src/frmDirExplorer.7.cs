@@ -521,19 +521,21 @@ namespace FilePageNavigator
                     // Cached icons are looked up by the exact extension; a missing key throws, and
                     // the catch below then ends both loops, so later files, including icon files,
                     // keep no new image.
-                    foreach (var fiv in _source.Where(fiv => fiv.Ext != ".ico"))
+                    foreach (var fiv in _source.Where(fiv => !fiv.Ext.Equals(".ico", StringComparison.OrdinalIgnoreCase)))
                     {
                         var localFiv = fiv;
                         Image image = _curImagesDict[localFiv.Ext];
                         localFiv.Image = image;
                     }
 
-                    // Icon files are drawn from their own associated icon rather than the cache,
-                    // scaled to the size chosen above.
-                    foreach (var fiv in _source.Where(fiv => fiv.Ext == ".ico"))
+                    // Icon files, in any case, are drawn from their own associated icon rather than
+                    // the cache, scaled to the size chosen above.
+                    foreach (var fiv in _source.Where(fiv => fiv.Ext.Equals(".ico", StringComparison.OrdinalIgnoreCase)))
                     {
                         var localFiv = fiv;
-                        localFiv.Image = Icon.ExtractAssociatedIcon(localFiv.GetFullFileName(ucFolderDlgSource.PrevPath)).ToBitmap().ResizeImage(iconWidth, iconHeight);
+                        using (var icon = Icon.ExtractAssociatedIcon(localFiv.GetFullFileName(ucFolderDlgSource.PrevPath)))
+                        using (var bitmap = icon.ToBitmap())
+                            localFiv.Image = bitmap.ResizeImage(iconWidth, iconHeight);
                     }
 
                 }

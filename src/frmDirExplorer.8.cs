@@ -26,9 +26,9 @@ namespace FilePageNavigator
         {
             using(var ct = new CancellationTokenSource())
             {
-                // This call is not awaited, so cached icons may still be assigned while thumbnails
-                // are being built below.
-                LoadFileIcons();
+                // The cached icons are assigned first, so they do not overwrite the thumbnails
+                // built below.
+                await LoadFileIcons();
                 try
                 {
                     // The icon store is passed as task state and cast back inside, so the loop
@@ -96,8 +96,10 @@ namespace FilePageNavigator
                 _resultsCharsets.Clear();
 
                 // The target path comes from SIMPLE_LOGGER_COLLECT_TO, and File.CreateText
-                // replaces any existing file there.
-                using (var fw = File.CreateText(Environment.GetEnvironmentVariable("SIMPLE_LOGGER_COLLECT_TO")))
+                // replaces any existing file there; without it nothing is written.
+                var logPath = Environment.GetEnvironmentVariable("SIMPLE_LOGGER_COLLECT_TO");
+                if (string.IsNullOrEmpty(logPath)) return;
+                using (var fw = File.CreateText(logPath))
                 {
                     foreach (var logItem in LogForm.Default.aggregatedLogs.Entries) fw.WriteLine(logItem);
                 }

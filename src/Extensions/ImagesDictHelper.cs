@@ -32,7 +32,8 @@ namespace FilePageNavigator.Extensions {
             if(Path.GetExtension(fullPath) != ".ico") {
                 return AddWithCheckLarge(imagesDict, Path.GetExtension(fullPath));
             } else {
-                return Icon.ExtractAssociatedIcon(fullPath).ToBitmap();
+                using(var icon = Icon.ExtractAssociatedIcon(fullPath))
+                    return icon.ToBitmap();
             }
         }
 
@@ -55,7 +56,10 @@ namespace FilePageNavigator.Extensions {
             if(Path.GetExtension(fullPath) != ".ico") {
                 return AddWithCheckSmall(imagesDict, Path.GetExtension(fullPath));
             } else {
-                return Icon.ExtractAssociatedIcon(fullPath).ToBitmap();
+                // The associated icon is the large one, so it is scaled to the small size.
+                using(var icon = Icon.ExtractAssociatedIcon(fullPath))
+                using(var large = icon.ToBitmap())
+                    return new Bitmap(large, 16, 16);
             }
         }
 

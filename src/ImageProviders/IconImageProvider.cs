@@ -10,8 +10,10 @@ namespace FilePageNavigator.ImageProviders
         /// </summary>
         public override Image CreateThumbnail(string FFileName, Size maxThumbnailSize)
         {
-            var icon = new Icon(Icon.ExtractAssociatedIcon(FFileName), maxThumbnailSize);
-            return new Bitmap(icon.ToBitmap(), maxThumbnailSize);
+            using (var extracted = Icon.ExtractAssociatedIcon(FFileName))
+            using (var icon = new Icon(extracted, maxThumbnailSize))
+            using (var bitmap = icon.ToBitmap())
+                return new Bitmap(bitmap, maxThumbnailSize);
         }
     }
 }

@@ -9,6 +9,9 @@ namespace FilePageNavigator.ToolStrips
     {
         public EventHandler EditClick;
 
+        // Each read of the resource makes a new bitmap, so the one set on every layout is kept here.
+        private static readonly Image EditImage = Resources.EditInformationHS;
+
         public MyToolStripButton() : base(Resources.EditInformationHS)
         {
             DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -21,7 +24,7 @@ namespace FilePageNavigator.ToolStrips
             base.OnLayout(e);
             // The edit icon is set again on every layout, so the button keeps it even if Image is
             // changed elsewhere.
-            Image = Resources.EditInformationHS;
+            Image = EditImage;
         }
 
         protected override void OnClick(EventArgs e)

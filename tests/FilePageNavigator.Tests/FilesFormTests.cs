@@ -238,7 +238,7 @@ namespace FilePageNavigator.Tests
         {
             Start();
             // Under Mono an existing folder goes to no file manager (Process.Start fails and the
-            // form keeps quiet), so only the missing folder is seen.
+            // form shows that error), so only the missing folder's message is checked.
             Directory.Delete(_host.Src, true);
 
             _host.Item("toolStripButtonExplore").PerformClick();
