@@ -62,7 +62,7 @@ namespace FilePageNavigator
 
             // Есть ли Короткое имя в хранилище
             // (Уже не учитывается сам текущий объект)
-            if (_source.Where(tfv => (object)tfv != (object)_obj).Select(tfv => tfv.Alias).Contains(_obj.Alias))
+            if (_source.Where(tfv => tfv != _obj).Select(tfv => tfv.Alias).Contains(_obj.Alias))
             {
                 this.Errs.Add("Папка с таким коротким именем уже существует!");
                 return false;

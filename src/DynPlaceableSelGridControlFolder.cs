@@ -180,8 +180,7 @@ namespace FilePageNavigator {
             if(res.Item1) {
                 // The id is assigned only after the dialog is confirmed. It is set before the view
                 // is built, so the view carries it.
-                var newId = _ftService.GetNewId();
-                res.Item2.Id = newId;
+                res.Item2.Id = _ftService.GetNewId();
 
                 _tFolderSource.Add(new FolderTagView { Id = res.Item2.Id, Name = res.Item2.Name });
                 _ftService.SaveChanges();

@@ -93,7 +93,7 @@ namespace FilePageNavigator
             }
         }
 
-        private Dictionary<Type, Tuple<Func<Control>, Func<Type>>> _opDict2;
+        private Dictionary<Type, Tuple<Func<Control>, Func<Type>>> _opDict;
         IFolderService _tFolderService;
 
         IFolderTagService _folderTagService;
@@ -105,34 +105,32 @@ namespace FilePageNavigator
             _tFolderService = tFolderService;
             _folderTagService = folderTagService;
 
-            _opDict2 = new Dictionary<Type, Tuple<Func<Control>, Func<Type>>>();
+            _opDict = new Dictionary<Type, Tuple<Func<Control>, Func<Type>>>();
 
             // One provider serves copy, move and copy-delete, so all three get the same kind of
             // target-folders control built from the same settings.
             var targetFolders = new TargetFoldersControlProvider(_tFolderService, _folderTagService,
                 whenFolderChanged, whenFoldersDelete, startColName, startSortDir, eventsHandlersHolder, folderPathReplacer);
 
-            _opDict2.Add(typeof(CopyOperation), new Tuple<Func<Control>, Func<Type>>(targetFolders.GetControl, targetFolders.GetControlType));
-            _opDict2.Add(typeof(MoveOperation), new Tuple<Func<Control>, Func<Type>>(targetFolders.GetControl, targetFolders.GetControlType));
-            _opDict2.Add(typeof(CopyDelOperation), new Tuple<Func<Control>, Func<Type>>(targetFolders.GetControl, targetFolders.GetControlType));
+            _opDict.Add(typeof(CopyOperation), new Tuple<Func<Control>, Func<Type>>(targetFolders.GetControl, targetFolders.GetControlType));
+            _opDict.Add(typeof(MoveOperation), new Tuple<Func<Control>, Func<Type>>(targetFolders.GetControl, targetFolders.GetControlType));
+            _opDict.Add(typeof(CopyDelOperation), new Tuple<Func<Control>, Func<Type>>(targetFolders.GetControl, targetFolders.GetControlType));
 
             var delControl = new DeleteControlProvider();
             // Delete gets a plain ucDelete with no folder settings.
-            _opDict2.Add(typeof(DelOperation), new Tuple<Func<Control>, Func<Type>>(delControl.GetControl, delControl.GetControlType));
+            _opDict.Add(typeof(DelOperation), new Tuple<Func<Control>, Func<Type>>(delControl.GetControl, delControl.GetControlType));
         }
 
         public Control GetControl(OperationBase opBase)
         {
             // The lookup uses the exact runtime type. A type not registered here, including a
             // subclass of a registered one, throws KeyNotFoundException.
-            var func = _opDict2[opBase.GetType()].Item1;
-            return func();
+            return _opDict[opBase.GetType()].Item1();
         }
 
         public Type GetControlType(OperationBase opBase)
         {
-            var func = _opDict2[opBase.GetType()].Item2;
-            return func();
+            return _opDict[opBase.GetType()].Item2();
         }
     }
 }

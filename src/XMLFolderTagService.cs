@@ -59,14 +59,10 @@ namespace FilePageNavigator
 
             if (!System.IO.File.Exists(_ffStore.GetFullFilePath()))
             {
-                var res = new List<FolderTagView>();
-                return res;
+                return new List<FolderTagView>();
             }
 
-            
-            var data = XmlSerializer<List<FolderTag>>.DeserializeFromFile(_ffStore.GetFullFilePath()).Select(ft => new FolderTagView { Id = ft.Id, Name = ft.Name }).ToList();
-
-            return data;
+            return XmlSerializer<List<FolderTag>>.DeserializeFromFile(_ffStore.GetFullFilePath()).Select(ft => new FolderTagView { Id = ft.Id, Name = ft.Name }).ToList();
         }
 
         /// <summary>

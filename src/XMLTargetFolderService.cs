@@ -48,13 +48,10 @@ namespace FilePageNavigator
 
             if (!File.Exists(GetFilePath()))
             {
-                var res = new List<TargetFolderView>();
-                return res;
+                return new List<TargetFolderView>();
             }
 
-            var data = XmlSerializer<List<TargetFolder>>.DeserializeFromFile(GetFilePath()).Select(tf => new TargetFolderView { Alias = tf.Alias, Path = tf.Path, Tags = tf.Tags }).ToList();
-
-            return data;
+            return XmlSerializer<List<TargetFolder>>.DeserializeFromFile(GetFilePath()).Select(tf => new TargetFolderView { Alias = tf.Alias, Path = tf.Path, Tags = tf.Tags }).ToList();
         }
 
         /// <summary>
@@ -112,7 +109,7 @@ namespace FilePageNavigator
                 _firstDel = false;
             }
 
-            var res = _tFolderSource.Remove(item);
+            _tFolderSource.Remove(item);
             
             return ++_delsCount ;
             

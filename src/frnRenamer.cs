@@ -44,8 +44,8 @@ namespace FilePageNavigator
             var firstRename = CreateHolder(ucToolStripRenameHolder.Mode.Replace);
             rnCont.AddHolder(firstRename, false);
             
-            var SecondRename = CreateHolder(ucToolStripRenameHolder.Mode.PrefixPostFix);
-            rnCont.AddHolder(SecondRename,false);
+            var secondRename = CreateHolder(ucToolStripRenameHolder.Mode.PrefixPostFix);
+            rnCont.AddHolder(secondRename,false);
 
             AddAddControl();
             rnCont.ResizeContainer();

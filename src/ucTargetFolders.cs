@@ -300,7 +300,7 @@ namespace FilePageNavigator
                 // rebuilt source then updates the grid.
                 if (_folderHandler.Handle(e))
                     return;
-                _delSaver.DelTargetFolderAndEmitEvents<TargetFolder,TargetFolderView>(selGridTargetFolder,e.Row,selGridTargetFolder.DataGrid.SelectedRows.Count);
+                _delSaver.DelTargetFolderAndEmitEvents(selGridTargetFolder,e.Row,selGridTargetFolder.DataGrid.SelectedRows.Count);
                 e.Cancel = true;
             };
 
@@ -598,8 +598,8 @@ namespace FilePageNavigator
                 }
                 _tFolderSource.Add(result.Item2);
                 _tFolderService.SaveChanges();
-                // A folder with tags triggers a full reload from the service, presumably so that
-                // tag links are read back. A folder without tags is only re-filtered locally.
+                // A folder with tags triggers a full reload from the service; a folder without tags
+                // is only re-filtered locally.
                 if (result.Item2.Tags.Count == 0)
                 {
                     ReInitFolderGridOnTags();
@@ -626,7 +626,7 @@ namespace FilePageNavigator
             // original selection size while rows are removed.
             foreach (DataGridViewRow selRow in selGridTargetFolder.DataGrid.SelectedRows)
             {
-                _delSaver.DelTargetFolderAndEmitEvents<TargetFolder,TargetFolderView>(selGridTargetFolder, selRow,selCount);
+                _delSaver.DelTargetFolderAndEmitEvents(selGridTargetFolder, selRow,selCount);
             }
         }
          /// <summary>

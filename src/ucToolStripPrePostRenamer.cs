@@ -7,7 +7,7 @@ namespace FilePageNavigator
     public partial class ucToolStripPrePostRenamer : UserControl, IRenamerProvider
     {
         /// <summary>
-        /// Cleared once the Load handler has run; the shown code never reads it.
+        /// Cleared once the Load handler has run; nothing reads it.
         /// </summary>
         private bool _loading = true;
 

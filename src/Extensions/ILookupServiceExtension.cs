@@ -9,11 +9,11 @@ namespace FilePageNavigator.Extensions {
         /// (false, ex) when the save threw, and (false, null) when nothing was saved. Exceptions
         /// from Delete are not caught.
         /// </summary>
-        public static Tuple<bool, Exception> DelAndSave<T, V>(this ILookupService<T, V> _tFolderService, V tfv, int allDelCount) where T : class where V : T , ISelectable {
-            var del = _tFolderService.Delete(tfv);
+        public static Tuple<bool, Exception> DelAndSave<T, V>(this ILookupService<T, V> service, V tfv, int allDelCount) where T : class where V : T , ISelectable {
+            var del = service.Delete(tfv);
             if(del == allDelCount) {
                 try {
-                    _tFolderService.SaveChanges();
+                    service.SaveChanges();
                     return new Tuple<bool, Exception>(true, null);
                 } catch(Exception ex) {
                     return new Tuple<bool, Exception>(false, ex);

@@ -1,5 +1,6 @@
 using AK.Utility;
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace FilePageNavigator.Operations {
@@ -90,8 +91,8 @@ namespace FilePageNavigator.Operations {
             IOneFileCopier _oneFileCopier;
 
             public CheckNoCopier(string operName, string sourceFolder,
-                    System.Collections.Generic.IEnumerable<string> fileBefore,
-                    System.Collections.Generic.IEnumerable<TargetFolderView> targetFolders,
+                    IEnumerable<string> fileBefore,
+                    IEnumerable<TargetFolderView> targetFolders,
                     IOneFileCopier oneFileCopier) : base(operName, sourceFolder,
                         fileBefore, targetFolders) {
                 _oneFileCopier = oneFileCopier;
@@ -149,8 +150,8 @@ namespace FilePageNavigator.Operations {
             IOneFileCopier _oneFileCopier;
 
             public NoCheckCopier(string operName, string sourceFolder,
-                    System.Collections.Generic.IEnumerable<string> fileBefore,
-                    System.Collections.Generic.IEnumerable<TargetFolderView> targetFolders,
+                    IEnumerable<string> fileBefore,
+                    IEnumerable<TargetFolderView> targetFolders,
                     IOneFileCopier oneFileCopier) : base(operName, sourceFolder,
                         fileBefore, targetFolders) {
                 _oneFileCopier = oneFileCopier;

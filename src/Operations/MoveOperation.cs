@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using AK.Utility;
-using FilePageNavigator.Operations;
 
 namespace FilePageNavigator.Operations
 {

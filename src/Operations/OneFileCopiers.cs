@@ -21,7 +21,7 @@ namespace FilePageNavigator.Operations
             {
                 // File.Copy without overwrite throws when the target file already exists, so a
                 // name clash comes back as a failure.
-                System.IO.File.Copy(Path.Combine(sourceFolder, file), Path.Combine(targetFolder, file));
+                File.Copy(Path.Combine(sourceFolder, file), Path.Combine(targetFolder, file));
                 return new Tuple<bool, Exception>(true, null);
             }
             catch (Exception exc)
@@ -44,7 +44,7 @@ namespace FilePageNavigator.Operations
             {
                 // The overwrite flag set to true replaces an existing file of the same name in the
                 // target folder.
-                System.IO.File.Copy(Path.Combine(sourceFolder, file), Path.Combine(targetFolder, file), true);
+                File.Copy(Path.Combine(sourceFolder, file), Path.Combine(targetFolder, file), true);
                 return new Tuple<bool, Exception>(true, null);
             }
             catch (Exception exc)

@@ -75,7 +75,7 @@ namespace FilePageNavigator.Operations
           return _worker.DelFile(file, _log);
         }
 
-        public FilePageNavigator.Operations.IResultMessage GetResultMessage()
+        public IResultMessage GetResultMessage()
         {
           return new ResultMessageInfoCountSubCommand(_worker.FileInDirCount,
                                                       "пропущено", _omittedFilesCount);
