@@ -28,14 +28,13 @@ namespace FilePageNavigator
         /// </summary>
         public SimpleLogger(bool append = true )
         {
-            // Holds the creation message, not a date.
-            var today = _filename + " is created.";
+            var logHeader = _filename + " is created.";
             if (!File.Exists(_filename))
-                WriteLine(DateTime.Now.ToString(DatetimeFormat) + " " + today, false);
+                WriteLine(DateTime.Now.ToString(DatetimeFormat) + " " + logHeader, false);
             else
             {
                 if (!append)
-                    WriteLine(DateTime.Now.ToString(DatetimeFormat) + " " + today, false);
+                    WriteLine(DateTime.Now.ToString(DatetimeFormat) + " " + logHeader, false);
             }
         }
 
@@ -165,7 +164,7 @@ namespace FilePageNavigator
 
             try
             {
-                using (StreamWriter outputFile = System.IO.File.AppendText(_filename))
+                using (StreamWriter outputFile = File.AppendText(_filename))
                 {
                     if (text != "")
                         outputFile.WriteLine(text);

@@ -100,7 +100,7 @@ namespace FilePageNavigator
                     .Where(fs => fs.FileName == fileName
                     && fs.DirPath == dirPath)
                     .Select(fs => fs.OpenDate)
-                    .ToList<DateTime>();
+                    .ToList();
 
             }
 

@@ -50,21 +50,20 @@ namespace FilePageNavigator
             // Rows are loaded once here and reused both for the directory list and for the grid
             // source, so the store is queried only once on load.
             List<FileStatView> rowSource = await this.GetRowSource();
-            List<string> l = rowSource.Select(rs => rs.DirPath).Distinct().ToList();
-            this.cmbExtDirs.SetDataSource(l, "Все");
+            List<string> dirPaths = rowSource.Select(rs => rs.DirPath).Distinct().ToList();
+            this.cmbExtDirs.SetDataSource(dirPaths, "Все");
 
             var source = new List<Tuple<int, string>>();
-            source.Add(new Tuple<int, string>(0, "в любое время"));
-            source.Add(new Tuple<int, string>(-3, "сегодня"));
-            source.Add(new Tuple<int, string>(7, "более недели назад"));
-            source.Add(new Tuple<int, string>(28, "более месяца назад"));
+            source.Add(new Tuple<int, string>(OpenedFilesDatesToTypeHolder.NOMATTER, "в любое время"));
+            source.Add(new Tuple<int, string>(OpenedFilesDatesToTypeHolder.NOW, "сегодня"));
+            source.Add(new Tuple<int, string>(OpenedFilesDatesToTypeHolder.WEEK, "более недели назад"));
+            source.Add(new Tuple<int, string>(OpenedFilesDatesToTypeHolder.MONTH, "более месяца назад"));
             this.cmbOpenDateType.SetComboTupleSource(source);
 
-            var sref = new List<string>();
-            sref.Add("да");
-            sref.Add("нет");
-            var l2 = sref;
-            this.cmbExtExists.SetDataSource(l2, "не важно");
+            var existsItems = new List<string>();
+            existsItems.Add("да");
+            existsItems.Add("нет");
+            this.cmbExtExists.SetDataSource(existsItems, "не важно");
 
             await this.IniFileCountStatSourceAsync(this.IniFileCountStatSource, rowSource);
 
@@ -172,7 +171,7 @@ namespace FilePageNavigator
             // Newest dates come first; each date is shown as its ToString text inside SimpleTask.
             var dates = data.OrderByDescending(d => d).Select(dt => new SimpleTask(dt.ToString()));
 
-            this.dgvOpenDates.DataSource = new AK.WinForms.Utility.Sort.SortableBindingList2<SimpleTask>(dates.ToList(), false);
+            this.dgvOpenDates.DataSource = new SortableBindingList2<SimpleTask>(dates.ToList(), false);
 
             // The layout needs the columns that binding creates, so it can only be applied after
             // the first non-null DataSource.
@@ -339,9 +338,9 @@ namespace FilePageNavigator
             {
                 Expression<Func<FileStatCountView, bool>> predicateDaysAgo = null;
 
-                // -3 is the value the "today" entry carries in the period combo, and it means
+                // NOW is the value the "today" entry carries in the period combo, and it means
                 // opened today rather than a number of days ago.
-                if (filter.DaysAgo == -3)
+                if (filter.DaysAgo == OpenedFilesDatesToTypeHolder.NOW)
                 {
                     predicateDaysAgo = fiv => fiv.LastOpenDate.Date == DateTime.Today;
                 }
@@ -382,8 +381,7 @@ namespace FilePageNavigator
         /// </summary>
         private async void ReInitFilesGridSource()
         {
-            int sfrRow = -1;
-            sfrRow = this.selGridFileCountStat.DataGrid.GetLastSelectedIndex();
+            int sfrRow = this.selGridFileCountStat.DataGrid.GetLastSelectedIndex();
             int firstDisplRow = this.selGridFileCountStat.DataGrid.FirstDisplayedScrollingRowIndex;
             var filterData = FilterData.GetFilter(this);
             ReInitSource(filterData);

@@ -107,12 +107,12 @@ namespace FilePageNavigator
 		public bool TryChangeFilePath(string initialFolder, out string filePath)
 		{
 			bool res = false;
-			using (OpenFileDialog dlg1 = new OpenFileDialog())
+			using (OpenFileDialog dlg = new OpenFileDialog())
 			{
-				dlg1.InitialDirectory = initialFolder;
+				dlg.InitialDirectory = initialFolder;
 
-				res = dlg1.ShowDialog(this.ParentForm) == DialogResult.OK;
-				filePath = dlg1.FileName;
+				res = dlg.ShowDialog(this.ParentForm) == DialogResult.OK;
+				filePath = dlg.FileName;
 			}
 			return res;
 		}
@@ -120,12 +120,12 @@ namespace FilePageNavigator
 		public bool TryChangeFolderPath(string initialFolder, out string dirPath)
 		{
 			bool res = false;
-			using (FolderBrowserDialog dlg1 = new FolderBrowserDialog())
+			using (FolderBrowserDialog dlg = new FolderBrowserDialog())
 			{
-				dlg1.SelectedPath = initialFolder;
+				dlg.SelectedPath = initialFolder;
 
-				res = dlg1.ShowDialog(this.ParentForm) == DialogResult.OK;
-				dirPath = dlg1.SelectedPath;
+				res = dlg.ShowDialog(this.ParentForm) == DialogResult.OK;
+				dirPath = dlg.SelectedPath;
 			}
 			return res;
 		}
@@ -208,7 +208,7 @@ namespace FilePageNavigator
 
 			InitStoredPaths();
 
-			txtPath.LostFocus += (wer, e2) =>
+			txtPath.LostFocus += (s, e2) =>
 			{
 				// In OnEnter mode, text not confirmed with Enter is reverted to the last accepted
 				// path when the box loses focus.
@@ -306,8 +306,7 @@ namespace FilePageNavigator
 			// Returns true only if the path differs, is not cancelled and exists.
 			if (_prevPath == txtPath.Text) return false;
 
-			CancelEventArgs ev = new CancelEventArgs();
-			bool cancel = OnBeforePathChange(ev);
+			bool cancel = OnBeforePathChange(new CancelEventArgs());
 			if (cancel)
 			{
 				txtPath.Text = _prevPath;

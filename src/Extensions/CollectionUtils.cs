@@ -7,7 +7,7 @@ namespace FilePageNavigator.Extensions {
         /// </summary>
         public static bool IsEmpty<T>(this List<T> lst) {
             if(lst == null) return true;
-            return lst.Count > 0 ? false : true;
+            return lst.Count == 0;
         }
     }
 }

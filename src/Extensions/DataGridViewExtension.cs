@@ -35,7 +35,7 @@ namespace FilePageNavigator.Extensions {
         public static void SetSelectedIndex(this DataGridView dgv, int selIndex) {
             if(dgv.SelectedRows.Count > 0) {
                 // Copy the rows to a list first, because unselecting a row changes SelectedRows.
-                dgv.SelectedRows.Cast<DataGridViewRow>().Select(r => r).ToList().ForEach(r => r.Selected = false);
+                dgv.SelectedRows.Cast<DataGridViewRow>().ToList().ForEach(r => r.Selected = false);
             }
 
             // Indexes past the end are clamped to the last row: 5 on a 3-row grid selects row 2. A

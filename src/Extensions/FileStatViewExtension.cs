@@ -11,18 +11,14 @@ namespace FilePageNavigator.Extensions {
         /// again for each group, so it must be re-enumerable.
         /// </summary>
         public static List<FileStatCountView> GroupByOpenDate(this IEnumerable<FileStatView> rowSource) {
-            var lastOpenFiles = rowSource
+            return rowSource
                 .GroupBy(fsv => new { File = fsv.FileName, Dir = fsv.DirPath })
                 .Select(fileDir => new { fileDir, ld = rowSource.Where(fsvdt => fsvdt.FileName == fileDir.Key.File && fsvdt.DirPath == fileDir.Key.Dir).OrderBy(fsvdt => fsvdt.OpenDate).Select(fsvdt => fsvdt.OpenDate).LastOrDefault() })
                .Select(a => new FileStatCountView { Count = a.fileDir.Count(), FileName = a.fileDir.Key.File, DirPath = a.fileDir.Key.Dir, LastOpenDate = a.ld }).ToList();
-
-            return lastOpenFiles;
         }
         public static Task<List<FileStatCountView>> GroupByOpenDateAsync(this IEnumerable<FileStatView> rowSource) {
             // Runs on the thread pool, so UI work must wait until the task completes.
-            var result = Task.Run(() => rowSource.GroupByOpenDate());
-
-            return result;
+            return Task.Run(() => rowSource.GroupByOpenDate());
         }
     }
 }

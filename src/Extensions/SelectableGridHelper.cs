@@ -43,7 +43,7 @@ namespace FilePageNavigator.Extensions
 
             if (sortedColumn != null)
             {
-                var col = selGrid.DataGrid.Columns[sortedColumn.Name.ToString()];
+                var col = selGrid.DataGrid.Columns[sortedColumn.Name];
                 selGrid.Sort(col, direction);
             }
         }
@@ -64,7 +64,7 @@ namespace FilePageNavigator.Extensions
 
             if (sortedColumn != null)
             {
-                var col = selGrid.DataGrid.Columns[sortedColumn.Name.ToString()];
+                var col = selGrid.DataGrid.Columns[sortedColumn.Name];
 
                 // This overload sorts through the DataGridView itself, while the others go through
                 // the control's own Sort.
@@ -174,9 +174,7 @@ namespace FilePageNavigator.Extensions
 
         static Boolean Checked<T>(T fiv) where T : class, ISelectable
         {
-            Boolean? nullable = fiv.Checked;
-            // A null value counts as unchecked.
-            return nullable != true ? false : true;
+            return fiv.Checked;
         }
 
         #endregion SelectableGridControl

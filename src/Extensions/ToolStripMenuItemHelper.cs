@@ -20,12 +20,12 @@ namespace FilePageNavigator.Extensions
 
             // The cast assumes every dropdown entry is a ToolStripMenuItem, so separators would
             // throw here.
-            var firstOrDefault = ((ToolStripMenuItem)checkedChild.OwnerItem).DropDownItems.Cast<ToolStripMenuItem>()
+            var prevChecked = ((ToolStripMenuItem)checkedChild.OwnerItem).DropDownItems.Cast<ToolStripMenuItem>()
                 .Where(tsm => tsm.Checked && tsm != checkedChild).FirstOrDefault();
-            if (firstOrDefault != null)
-                checkedChild.OwnerItem.Text = StringHelper.Chop(checkedChild.OwnerItem.Text, " " + firstOrDefault.Text);
+            if (prevChecked != null)
+                checkedChild.OwnerItem.Text = StringHelper.Chop(checkedChild.OwnerItem.Text, " " + prevChecked.Text);
 
-            ((ToolStripMenuItem)checkedChild.OwnerItem).Text += " " + checkedChild.Text;
+            checkedChild.OwnerItem.Text += " " + checkedChild.Text;
         }
 
         /// <summary>
@@ -85,15 +85,13 @@ namespace FilePageNavigator.Extensions
 
         public static Icon GetIconFromImage(this ToolStripItem tsmiImageProvider)
         {
-            Icon ret = null;
-
             Bitmap bitmap = tsmiImageProvider.Image as Bitmap;
             if (bitmap != null)
             {
                 return Icons.GetIconFromBitmap(bitmap);
             }
 
-            return ret;
+            return null;
         }
     }
 }

@@ -194,9 +194,9 @@ namespace FilePageNavigator.Utils
         public class AfterNavigateEventArgs<T1> : HistoryEventArgs<T1>
         {
             private T1 FT;
-            public AfterNavigateEventArgs(T1 value, T1 target2) : base(value)
+            public AfterNavigateEventArgs(T1 value, T1 target) : base(value)
             {
-                this.Target = target2;
+                this.Target = target;
             }
 
             public T1 Target
