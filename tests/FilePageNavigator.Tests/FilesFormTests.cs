@@ -104,9 +104,8 @@ namespace FilePageNavigator.Tests
 
         private bool Key(Keys keys)
         {
-            var msg = new Message();
             return (bool)typeof(frmDirExplorer).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(_host.Form, new object[] { msg, keys });
+                .Invoke(_host.Form, new object[] { new Message(), keys });
         }
 
         private string Folder(string name, params string[] files)

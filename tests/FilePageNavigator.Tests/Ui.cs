@@ -32,8 +32,8 @@ namespace FilePageNavigator.Tests
                 // Under Mono a message box is a form of its own; its text is kept in msgbox_text.
                 foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
-                    var text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    MessageBoxTexts.Add(box.Text + ": " + text?.GetValue(box));
+                    var textField = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    MessageBoxTexts.Add(box.Text + ": " + textField?.GetValue(box));
                     box.Close();
                 }
             };

@@ -66,12 +66,12 @@ namespace AK.Utility.Threading
         /// </summary>
         public Task Run(Action work)
         {
-            return RunTask((tf, ct) => tf.StartNew(() =>
+            return RunTask((tf, cts) => tf.StartNew(() =>
                 {
                     _curHelper = this;
                     try { work(); }
                     finally { _curHelper = null; }
-                }, ct.Token),
+                }, cts.Token),
                 _onSuccess == null ? (Action)null : () => _onSuccess(null),
                 _onFault,
                 () =>

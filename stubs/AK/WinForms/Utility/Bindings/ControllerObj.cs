@@ -51,8 +51,8 @@ namespace AK.WinForms.Utility.Bindings
             Errs = new List<string>();
             foreach (DictionaryEntry o in _bindings)
             {
-                var b = (ControlBinding)o.Value;
-                b.Show(_obj.GetType().GetProperty(b.Property).GetValue(_obj, null));
+                var binding = (ControlBinding)o.Value;
+                binding.Show(_obj.GetType().GetProperty(binding.Property).GetValue(_obj, null));
             }
             AddHandlers();
         }
@@ -81,8 +81,8 @@ namespace AK.WinForms.Utility.Bindings
         /// </summary>
         protected void TextChanged(object sender, EventArgs e)
         {
-            var b = (ControlBinding)_bindings[sender];
-            _obj.GetType().GetProperty(b.Property).SetValue(_obj, b.Read(), null);
+            var binding = (ControlBinding)_bindings[sender];
+            _obj.GetType().GetProperty(binding.Property).SetValue(_obj, binding.Read(), null);
         }
 
         public virtual bool Save()

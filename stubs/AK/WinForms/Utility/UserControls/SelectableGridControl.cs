@@ -168,8 +168,7 @@ namespace AK.WinForms.Utility.UserControls
         {
             get
             {
-                var list = _grid.DataSource as IEnumerable<T>;
-                return list ?? Enumerable.Empty<T>();
+                return _grid.DataSource as IEnumerable<T> ?? Enumerable.Empty<T>();
             }
         }
 
