@@ -244,8 +244,8 @@ namespace FilePageNavigator
 
 		/// <summary>
 		/// Moves the popup inside the bounds of the screen under the point: if it runs past the
-		/// right edge it is shifted left by its width plus one, never left of the screen's left
-		/// edge, and if it runs past the bottom it is placed above the cursor by the cursor height,
+		/// right edge its right side is put one pixel inside that edge, never left of the screen's
+		/// left edge, and if it runs past the bottom it is placed above the cursor by the cursor height,
 		/// the popup height and 8 pixels.
 		/// </summary>
 		private Point TransformPopupPosition(Point popupPosition, Control ctrl)
@@ -317,7 +317,7 @@ namespace FilePageNavigator
 			if (res.Item1 == DialogResult.OK)
 			{
 				favorFolders.Add(res.Item2);
-				((IServiceBase<TargetFolder>)_favorFolderService).SaveChanges();
+				_favorFolderService.SaveChanges();
 				// новый путь добавляется в список
 				this.RefreshFavorSource();
 			}
@@ -418,20 +418,20 @@ namespace FilePageNavigator
 
 			// Tag changes refresh the container's target folder table only when such a control is
 			// present.
-			ucTargetFolders ucTargetfolder = _ucContainer.GetControl<ucTargetFolders>();
-			if (ucTargetfolder != null)
+			ucTargetFolders containerTargetFolders = _ucContainer.GetControl<ucTargetFolders>();
+			if (containerTargetFolders != null)
 			{
 				ucTargetFolders.AfterAddOrEditTag += (s, e5) =>
 				{
 					// Если добавление или редактирование тегов произошло 
 					// в окне списка целевых папок, вызванном из контролла,
 					// то целевой список обновляется сразу после добавления в репозиторий
-					ucTargetfolder.ReInitialize();
+					containerTargetFolders.ReInitialize();
 				};
 
 				ucTargetFolders.AfterDelTags += (s, e6) =>
 				{
-					ucTargetfolder.ReInitialize();
+					containerTargetFolders.ReInitialize();
 				};
 			}
 

@@ -106,24 +106,24 @@ namespace FilePageNavigator
         /// each branch adds the changed column to the other two. For example 20 + 24 + 200 gives a
         /// width of 244.
         /// </summary>
-        private void SelGridColumnWidthChanged(object s, DataGridViewColumnEventArgs e4)
+        private void SelGridColumnWidthChanged(object s, DataGridViewColumnEventArgs e)
         {
             // view may be null; it is used only inside the expressions that give property names.
             var view = _source.FirstOrDefault();
-            if (e4.Column.Name == this.PropertyName<object>(() => view.Name))
+            if (e.Column.Name == this.PropertyName<object>(() => view.Name))
             {
-                ucCltxtWinFilterFileName.Width = e4.Column.Width + e4.Column.DataGridView.Columns["Checked"].Width
-                    + e4.Column.DataGridView.Columns["Image"].Width;
+                ucCltxtWinFilterFileName.Width = e.Column.Width + e.Column.DataGridView.Columns["Checked"].Width
+                    + e.Column.DataGridView.Columns["Image"].Width;
             }
-            else if (e4.Column.Name == this.PropertyName<object>(() => view.Image))
+            else if (e.Column.Name == this.PropertyName<object>(() => view.Image))
             {
-                ucCltxtWinFilterFileName.Width = e4.Column.Width + e4.Column.DataGridView.Columns["Checked"].Width
-                    + e4.Column.DataGridView.Columns["Name"].Width;
+                ucCltxtWinFilterFileName.Width = e.Column.Width + e.Column.DataGridView.Columns["Checked"].Width
+                    + e.Column.DataGridView.Columns["Name"].Width;
             }
-            else if (e4.Column.Name == this.PropertyName<object>(() => view.Checked))
+            else if (e.Column.Name == this.PropertyName<object>(() => view.Checked))
             {
-                ucCltxtWinFilterFileName.Width = e4.Column.Width + e4.Column.DataGridView.Columns["Name"].Width
-                    + e4.Column.DataGridView.Columns["Image"].Width;
+                ucCltxtWinFilterFileName.Width = e.Column.Width + e.Column.DataGridView.Columns["Name"].Width
+                    + e.Column.DataGridView.Columns["Image"].Width;
             }
             // The filter box never reaches past the left edge of the refresh button.
             if (ucCltxtWinFilterFileName.Width > btnRefresh.Left)
@@ -145,19 +145,19 @@ namespace FilePageNavigator
         private static bool IsCheckCol(DataGridViewColumn col) => col.DisplayIndex == 0;
         private static bool IsNameCol(DataGridViewColumn col) => col.DisplayIndex != 0;
 
-        private void ApplyProgressChanged(object s, string e2)
+        private void ApplyProgressChanged(object s, string progressText)
         {
             // Progress events may come from a worker thread, so the status text is set through
             // Invoke on the grid: each one is shown before the command ends and Apply writes its
             // result.
             selGrid.Invoke(new Action<string>(SetStatusBarText),
-                string.Format("{0} в {1}", e2, CurAppliedDirPath));
+                string.Format("{0} в {1}", progressText, CurAppliedDirPath));
         }
 
-        private void ApplyDirPathChanged(object s, string e2)
+        private void ApplyDirPathChanged(object s, string dirPath)
         {
             // Stored so later progress messages can name the folder being applied to.
-            CurAppliedDirPath = e2;
+            CurAppliedDirPath = dirPath;
         }
 
         private static bool IsErrorMessage(IResultMessage rm) => rm.Level == LogLevel.ERROR;
@@ -230,7 +230,7 @@ namespace FilePageNavigator
             }
         }
 
-        private async void OpenFile(object s, EventArgs e2)
+        private async void OpenFile(object s, EventArgs e)
         {
             // Column 0 holds the checkbox, so a click there does not open the file.
             if (((DataGridView) s).CurrentCell == null || ((DataGridView) s).CurrentCell.ColumnIndex == 0)
@@ -266,10 +266,10 @@ namespace FilePageNavigator
         //------- TOOLTIP BEGIN
 
 
-        private async void ShowThumbnailTooltip(object s, DataGridViewCellEventArgs e2)
+        private async void ShowThumbnailTooltip(object s, DataGridViewCellEventArgs e)
         {
-            _lastFileRowIndex = e2.RowIndex;
-            _lastFileColIndex = e2.ColumnIndex;
+            _lastFileRowIndex = e.RowIndex;
+            _lastFileColIndex = e.ColumnIndex;
             // The source path is captured before the delay so the file path is built against the
             // folder that was shown when the hover began.
             string curPath = ucFolderDlgSource.PrevPath;
@@ -277,9 +277,9 @@ namespace FilePageNavigator
             // compared after the delay, so a newer hover that overwrote them makes this call
             // return without a tooltip.
             await Task.Delay(1000);
-            if (e2.RowIndex != _lastFileRowIndex || e2.ColumnIndex != _lastFileColIndex)
+            if (e.RowIndex != _lastFileRowIndex || e.ColumnIndex != _lastFileColIndex)
                 return;
-            if (e2.RowIndex > -1 && (e2.ColumnIndex == 1 || e2.ColumnIndex == 0))
+            if (e.RowIndex > -1 && (e.ColumnIndex == 1 || e.ColumnIndex == 0))
             {
                 Func<Image> startProvTaskHtml = null;
                 Func<Image> startProvTaskOther = null;
@@ -287,7 +287,7 @@ namespace FilePageNavigator
                 FileInfo fi = null;
                 try
                 {
-                    curFilePath = ((FileIconView) ((DataGridView) s).Rows[e2.RowIndex].DataBoundItem).GetFullFileName(curPath);
+                    curFilePath = ((FileIconView) ((DataGridView) s).Rows[e.RowIndex].DataBoundItem).GetFullFileName(curPath);
                 }
                 catch (ArgumentOutOfRangeException)
                 {
@@ -303,11 +303,11 @@ namespace FilePageNavigator
                 // next to the last displayed column of its row, instead of getting a tooltip.
                 if (!fi.Exists)
                 {
-                    var delFileIcon = (FileIconView) ((DataGridView) s).Rows[e2.RowIndex].DataBoundItem;
+                    var delFileIcon = (FileIconView) ((DataGridView) s).Rows[e.RowIndex].DataBoundItem;
                     try
                     {
                         var curPoint = selGrid.DataGrid.PointToScreen(selGrid
-                            .DataGrid.GetCellDisplayRectangle(selGrid.DataGrid.DisplayedColumnCount(true) - 1, e2.RowIndex, true)
+                            .DataGrid.GetCellDisplayRectangle(selGrid.DataGrid.DisplayedColumnCount(true) - 1, e.RowIndex, true)
                             .Location);
 
                         SyncFileDelete(delFileIcon);
@@ -350,7 +350,7 @@ namespace FilePageNavigator
 
                 try
                 {
-                    var tooltipStr = ((FileIconView) ((DataGridView) s).Rows[e2.RowIndex].DataBoundItem).Name + Environment.NewLine +
+                    var tooltipStr = ((FileIconView) ((DataGridView) s).Rows[e.RowIndex].DataBoundItem).Name + Environment.NewLine +
                                      SizeTypeConverter.FormatSize(fi.Length, SizeFormat.Dynamic);
                     // The cursor may have moved during the delay and the thumbnail start, so the
                     // tooltip is shown only when the cell under the cursor is still the hovered
@@ -359,7 +359,7 @@ namespace FilePageNavigator
                     var hitTest = selGrid.DataGrid.HitTest(mp.X, mp.Y);
                     if (hitTest.Type == DataGridViewHitTestType.Cell)
                     {
-                        if (e2.RowIndex == hitTest.RowIndex && e2.ColumnIndex == hitTest.ColumnIndex)
+                        if (e.RowIndex == hitTest.RowIndex && e.ColumnIndex == hitTest.ColumnIndex)
                         {
                             await ShowToolTip(tooltipStr, t, Cursor.Position.X, Cursor.Position.Y + Cursor.Current.GetRealHeight(), curFilePath);
                         }
@@ -375,26 +375,26 @@ namespace FilePageNavigator
         }
         //------- TOOLTIP END
 
-        private void TargetFoldersAfterEdited(object s, ucTargetFolders.AfterEditEventArgs e2)
+        private void TargetFoldersAfterEdited(object s, ucTargetFolders.AfterEditEventArgs e)
         {
             RefreshFavorSource();
         }
 
-        private void TargetFoldersAfterAdded(object s, ucTargetFolders.AfterAddEventArgs e2)
+        private void TargetFoldersAfterAdded(object s, ucTargetFolders.AfterAddEventArgs e)
         {
             RefreshFavorSource();
         }
 
-        private void TargetFoldersAfterDeleted(object s, ucTargetFolders.AfterDelEventArgs e2)
+        private void TargetFoldersAfterDeleted(object s, ucTargetFolders.AfterDelEventArgs e)
         {
             RefreshFavorSource();
         }
 
-        private void TargetFoldersMoveToTargetFolderPath(object s, ucTargetFolders.MoveToCurFolderPathEventArgs e7)
+        private void TargetFoldersMoveToTargetFolderPath(object s, ucTargetFolders.MoveToCurFolderPathEventArgs e)
         {
-            this.MoveToCurTargetFolderPath(s, e7);
+            this.MoveToCurTargetFolderPath(s, e);
             // The form that raised the event is closed only after a successful move.
-            if (e7.MoveResult)
+            if (e.MoveResult)
             {
                 var frm = ((Control) s).FindForm();
                 frm.Close();

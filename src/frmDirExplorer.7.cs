@@ -91,7 +91,7 @@ namespace FilePageNavigator
             selGrid.DataGrid.Refresh();
             if (_fisHolder == null)
             {
-                // The holder is created only once, on the first load that finds it null.
+                // Created whenever it is null; each folder change clears it.
                 await Task.Run<FileIconStoreHolder>(CreateFileIconStoreHolder);
             }
 
@@ -146,7 +146,7 @@ namespace FilePageNavigator
 
             int count = 0;
 
-            TaskContinuationHelper ich = new TaskContinuationHelper();
+            TaskContinuationHelper cleaningTask = new TaskContinuationHelper();
             foreach (var fiv in _source.Where(fiv => ImageProviderFactory.GetProviderType(fiv.Ext.ToLower().ClipToLastString(".")) == ImageProviderFactory.ProviderType.Html))
             {
                 // Every 100 HTML files memory is released once. The counter resets, so after 250
@@ -154,18 +154,13 @@ namespace FilePageNavigator
                 // release below.
                 if ((++count) == 100 )
                 {
-                    FreeMemory(ich);
+                    FreeMemory(cleaningTask);
                     count = 0;
                 }
                 var tmpFilePath = fiv.GetFullFileName(ucFolderDlgSource.PrevPath);
                 // The path is copied into a local per iteration, so each thread renders the file
                 // for its own row rather than a shared loop variable.
-                var assFunc = new Func<Image>(() =>
-                {
-                    var filePath = tmpFilePath;
-                    var im = imProv.CreateThumbnail(filePath, new Size(96 , 96));
-                    return im;
-                });
+                var thumbnailFunc = new Func<Image>(() => imProv.CreateThumbnail(tmpFilePath, new Size(96 , 96)));
 
                 CancellationTokenSource ct = _ctsRefreshFiles;
                 Image image = null;
@@ -175,7 +170,7 @@ namespace FilePageNavigator
                     // Each file is awaited before the next one starts, so HTML thumbnails are
                     // built strictly one at a time. The try swallows render failures, leaving that
                     // file's image null.
-                    image = await StartSTATask(assFunc, ct);
+                    image = await StartSTATask(thumbnailFunc, ct);
                 }
                 catch
                 {
@@ -251,14 +246,9 @@ namespace FilePageNavigator
             foreach (var fiv in _source.Where(fiv => ImageProviderFactory.GetProviderType(fiv.Ext.ToLower().ClipToLastString(".")) == ImageProviderFactory.ProviderType.Html))
             {
                 var tmpFilePath = fiv.GetFullFileName(ucFolderDlgSource.PrevPath);
-                var assFunc = new Func<Image>(() =>
-                {
-                    var filePath = tmpFilePath;
-                    var im = imProv.CreateThumbnail(filePath, new Size(96, 96));
-                    return im;
-                });
+                var thumbnailFunc = new Func<Image>(() => imProv.CreateThumbnail(tmpFilePath, new Size(96, 96)));
 
-                taskList.Add(StartSTATask2(assFunc, _ctsRefreshFiles).ContinueWith(
+                taskList.Add(StartSTATask2(thumbnailFunc, _ctsRefreshFiles).ContinueWith(
                     (t) =>
                     {
                         // Each continuation runs on the UI context and waits until every task has
@@ -413,8 +403,8 @@ namespace FilePageNavigator
             {
                 try
                 {
-                    var image = func();
-                    tcs.SetResult(image);
+                    var images = func();
+                    tcs.SetResult(images);
                 }
                 catch (OperationCanceledException)
                 {
@@ -523,19 +513,16 @@ namespace FilePageNavigator
                     // keep no new image.
                     foreach (var fiv in _source.Where(fiv => !fiv.Ext.Equals(".ico", StringComparison.OrdinalIgnoreCase)))
                     {
-                        var localFiv = fiv;
-                        Image image = _curImagesDict[localFiv.Ext];
-                        localFiv.Image = image;
+                        fiv.Image = _curImagesDict[fiv.Ext];
                     }
 
                     // Icon files, in any case, are drawn from their own associated icon rather than
                     // the cache, scaled to the size chosen above.
                     foreach (var fiv in _source.Where(fiv => fiv.Ext.Equals(".ico", StringComparison.OrdinalIgnoreCase)))
                     {
-                        var localFiv = fiv;
-                        using (var icon = Icon.ExtractAssociatedIcon(localFiv.GetFullFileName(ucFolderDlgSource.PrevPath)))
+                        using (var icon = Icon.ExtractAssociatedIcon(fiv.GetFullFileName(ucFolderDlgSource.PrevPath)))
                         using (var bitmap = icon.ToBitmap())
-                            localFiv.Image = bitmap.ResizeImage(iconWidth, iconHeight);
+                            fiv.Image = bitmap.ResizeImage(iconWidth, iconHeight);
                     }
 
                 }

@@ -77,7 +77,7 @@ namespace FilePageNavigator
                         return string.Empty;
                     }, _source);
                 }
-                catch (Exception excP)
+                catch (Exception)
                 {
                     
                     

@@ -43,7 +43,7 @@ namespace FilePageNavigator
       resultStatusLabel.Text = string.Empty;
 
       var resultMsgs = new List<IResultMessage>();
-      var resultPaths = new List<string>();
+      var resultTexts = new List<string>();
       List<Tuple<string, List<IResultLog>>> resultLogs = new List<Tuple<string, List<IResultLog>>>();
       List<string> missedOpers = new List<string>();
       int rowsCount = 0;
@@ -59,8 +59,7 @@ namespace FilePageNavigator
       }
       if (missedOpers.Count > 0)
       {
-        var tmpText = StringHelper.GetJoinedString(Environment.NewLine, missedOpers.ToArray());
-        var warnMsg = tmpText + Environment.NewLine +  "Выполнять эти команды";
+        var warnMsg = StringHelper.GetJoinedString(Environment.NewLine, missedOpers.ToArray()) + Environment.NewLine +  "Выполнять эти команды";
         warnMsg += Environment.NewLine + "(OK - выполнять, " + Environment.NewLine + "Отмена - вернуться к списку команд и задать параметры)";
         if (MsgBoxHelper.QuestionSimpleOkCancel(warnMsg) == DialogResult.Cancel)
           return; //===============================>
@@ -104,11 +103,11 @@ namespace FilePageNavigator
       // The folder path at the start of the run is kept so that, afterwards, files are refreshed
       // only if the user is still in the same folder.
       CurSourcePath= prevAppliedDirPath = ucFolderDlgSource.PrevPath;
-      List<LogLevel> ignoredLogLevels = new List<LogLevel>();
-      ignoredLogLevels.Add( LogLevel.INFO );
+      List<LogLevel> includeLogLevels = new List<LogLevel>();
+      includeLogLevels.Add( LogLevel.INFO );
       // The builder takes the levels it includes: the per-command status text lists the INFO
       // messages, while the ERROR messages are collected for the error box below.
-      var resultMsgsBuilder = new ResultMessageTextBuilder<OperationBase>( ignoredLogLevels, new DefPrefixProvider() );
+      var resultMsgsBuilder = new ResultMessageTextBuilder<OperationBase>( includeLogLevels, new DefPrefixProvider() );
       int currLastSelectedIndexInFileGrid = selGrid.DataGrid.GetLastSelectedIndex();
       #region Apply commands
       try
@@ -220,7 +219,7 @@ namespace FilePageNavigator
             if ( curOper.ResultMsgs.Where( IsInfoMessage ).Select( GetResultMessageText ).Count() > 0 )
             {
               var msgText = resultMsgsBuilder.GetMsgText( curOper.ResultMsgs, curOper );
-              resultPaths.Add( msgText );
+              resultTexts.Add( msgText );
             }
           }
           if ( curOper.ResultLogs != null && curOper.ResultLogs.Count > 0 )
@@ -266,15 +265,13 @@ namespace FilePageNavigator
 
       if ( resultMsgs.Count > 0 )
       {
-        var enumResult = resultMsgs.GetResultMessage();
-        MsgBoxHelper.MsgErr( enumResult );
+        MsgBoxHelper.MsgErr( resultMsgs.GetResultMessage() );
       }
-      // Despite its name, this holds every log entry from every command, flattened into one list.
-      // It is not a number.
-      var filesCount = resultLogs.SelectMany( t => t.Item2 ).ToList();
-      if (resultPaths.Count > 0)
+      // Every log entry from every command, flattened into one list.
+      var allLogs = resultLogs.SelectMany( t => t.Item2 ).ToList();
+      if (resultTexts.Count > 0)
       {
-        resultStatusLabel.Text = StringHelper.GetJoinedString("; ", resultPaths.ToArray());
+        resultStatusLabel.Text = StringHelper.GetJoinedString("; ", resultTexts.ToArray());
         // чтоб, если были перейдены в другую папку, не делать RefreshFiles() - не наш _lastSelectedFileIndexForLastPath
         if (prevAppliedDirPath == ucFolderDlgSource.PrevPath)
         {
@@ -288,7 +285,7 @@ namespace FilePageNavigator
         {
           resultStatusLabel.Text = "Выполнение команд было отменено";
           // After a cancel, files are refreshed only when more than one log entry exists.
-          if (filesCount.Count > 1)
+          if (allLogs.Count > 1)
           {
             // чтоб, если были перейдены в другую папку, не делать RefreshFiles() - не наш _lastSelectedFileIndexForLastPath
             if (prevAppliedDirPath == ucFolderDlgSource.PrevPath)
@@ -303,9 +300,9 @@ namespace FilePageNavigator
           resultStatusLabel.Text = "Не выполнено ни одной команды";
         }
       }
-      if (filesCount.Count > 0)
+      if (allLogs.Count > 0)
       {
-        foreach (var item in filesCount)
+        foreach (var item in allLogs)
         {
           currentLogger.WriteFormattedLog(item.DtLog, item.GetLog());
         }
@@ -346,10 +343,10 @@ namespace FilePageNavigator
         SetOperMenuEnableStateAfterOperSelection(curOper);
         foreach (var dgvRow in dgvOperation.Rows)
         {
-          var curReader = (OperationBase)((DataGridViewRow)dgvRow).DataBoundItem;
-          curReader.ExcludeFiles = null;
-          curReader.ResultLogs = null;
-          curReader.ResultMsgs = null;
+          var oper = (OperationBase)((DataGridViewRow)dgvRow).DataBoundItem;
+          oper.ExcludeFiles = null;
+          oper.ResultLogs = null;
+          oper.ResultMsgs = null;
         }
       }
 
@@ -387,17 +384,17 @@ namespace FilePageNavigator
 
       if (img == null)
       {
-        var i = new LargeSystemImageProvider();
-        img = i.CreateThumbnail(fullFilePath, new Size());
+        var provider = new LargeSystemImageProvider();
+        img = provider.CreateThumbnail(fullFilePath, new Size());
       }
       try
       {
         if (PopupPanel.IsDisposed || PopupPanel.Disposing)
           return; //=============================================>
         PopupPanel.SetIcon(img, PopupPanel.IconTicket);
-        // The check uses the untransformed click position in screen terms against the form's
+        // The check uses the transformed popup position in screen terms against the form's
         // bounds. A popup that would fall outside the window is not shown.
-        if (Form.ActiveForm == (Form)this)
+        if (Form.ActiveForm == this)
         {
           if (position.X > Left && position.X < (Left + Width) && position.Y > Top && position.Y < (Top + Height))
             PopupPanel.Show(position);

@@ -1,5 +1,4 @@
-// Members of another version of the main form, moved here out of frmDirExplorer.3.cs and
-// frmDirExplorer.4.cs; this file is not built (see README).
+// Members of another version of the main form; this file is not built (see README).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -147,7 +146,7 @@ namespace FilePageNavigator
 
                     if (fileList.Count == 0) break;
                     
-                    var fivProbeExt = (fileList.FirstOrDefault() as string).GetExtIgnoreCase();
+                    var fivProbeExt = fileList.FirstOrDefault().GetExtIgnoreCase();
 
                     // The provider mode is chosen from the first file's extension only. NoClip is
                     // used when that extension is listed and a draw mode is set; otherwise the
@@ -306,10 +305,10 @@ namespace FilePageNavigator
                           return;
                       }
 
-                      const String doneMesssage = "Thumbnails loading is done";
-                      const String abortMesssage = "Thumbnails loading is not done";
+                      const String doneMessage = "Thumbnails loading is done";
+                      const String abortMessage = "Thumbnails loading is not done";
 
-                      toolStripStatusLabel1.Text = (_ctsRefreshFiles != null && _ctsRefreshFiles.IsCancellationRequested) ? abortMesssage : doneMesssage;
+                      toolStripStatusLabel1.Text = (_ctsRefreshFiles != null && _ctsRefreshFiles.IsCancellationRequested) ? abortMessage : doneMessage;
 
                   }
                   finally
@@ -440,12 +439,12 @@ namespace FilePageNavigator
                 {
                     // Each file is rendered one at a time and pushed to the row and the store
                     // holder at once, so the grid fills in gradually.
-                    var testIm = await mdServ.FillImageAsync(item.fileName, _drawMode);
+                    var image = await mdServ.FillImageAsync(item.fileName, _drawMode);
 
                     item.rowKey.ClearImage();
-                    item.rowKey.SetImage(testIm, _drawMode);
+                    item.rowKey.SetImage(image, _drawMode);
 
-                    item.rowKey.Image = testIm;
+                    item.rowKey.Image = image;
                     _fisHolder.UpdateImage(item.rowKey);
 
                     // Cancellation is checked after each image, so at most one more image is set
@@ -669,7 +668,7 @@ namespace FilePageNavigator
                             // files instead of the chain's output. Its source path is taken from
                             // the first of them, so the list must not be empty.
                             if ((CurAppliedFileRowIndex > 0) && 
-                                    (((OperationBase)dgvOperation.Rows[CurAppliedFileRowIndex].DataBoundItem as DelOperation)?.UseSourceFilesBefore == true))
+                                    ((dgvOperation.Rows[CurAppliedFileRowIndex].DataBoundItem as DelOperation)?.UseSourceFilesBefore == true))
                             {
                                 var operDel = (dgvOperation.Rows[CurAppliedFileRowIndex].DataBoundItem as DelOperation);
 
@@ -1027,7 +1026,7 @@ namespace FilePageNavigator
 		}
 
 
-        // From frmDirExplorer.2.cs: the static thread helpers; frmDirExplorer.7.cs holds those that fit the main fields.
+        // The static thread helpers; frmDirExplorer.Thumbnails.cs holds those that fit the main fields.
         /// <summary>
         /// Runs func on a new STA thread, because the shell thumbnail COM objects need a
         /// single-threaded apartment. Cancellation is checked only after func returns. A cancelled
