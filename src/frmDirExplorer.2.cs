@@ -65,9 +65,9 @@ namespace FilePageNavigator
                     if (_operActionsAfterFileSelect.ContainsKey(oper.GetType()))
                     {
                         HashSet<string> sourceFiles = new HashSet<string>(oper.FilesBefore);
-                        // Operations listed after the current one are corrected from the next row
-                        // index on. Only file names still in this operation's input are kept. Only
-                        // operation types registered in _operActionsAfterFileSelect take part.
+                        // The files this operation now takes are removed from the inputs of the
+                        // operations after it, from the next row on. This runs only when the current
+                        // operation's type is registered in _operActionsAfterFileSelect.
                         CorrectDownstreamFiles(dgvOperation.CurrentRow.Index + 1, fileName => sourceFiles.Contains(fileName));
                     }
                     dgvOperation.Refresh();
@@ -121,8 +121,7 @@ namespace FilePageNavigator
                 AddToolStripConfirmMenu(ToolStripMenuItemCopy, (path, conf) => new CopyOperation(path, conf), confirm.Item1, confirm.Item2);
                 AddToolStripConfirmMenu(ToolStripMenuItemMove, (path, conf) => new MoveOperation(path, conf), confirm.Item1, confirm.Item2);
             }
-            // Copy-then-delete gets no CheckNo item, so every copy-then-delete command runs some
-            // check.
+            // Copy-then-delete gets no CheckNo item.
             foreach (Tuple<ConfirmType, string> confirm in EnumHelper.GetEnumDescriptionsSource<ConfirmType>().Where(tpl => tpl.Item2 != string.Empty && tpl.Item1 != ConfirmType.CheckNo))
             {
                 AddToolStripConfirmMenu(ToolStripMenuItemCopyDel, (path, conf) => new CopyDelOperation(path, conf), confirm.Item1, confirm.Item2);
@@ -212,7 +211,7 @@ namespace FilePageNavigator
             WindowState = (FormWindowState)Properties.Settings.Default.MainFormState;
             ucFolderDlgSource.PathReplacer = PathReplacer;
             toolStripButtonFixCommands.Checked = Properties.Settings.Default.FixCommands;
-            toolStripButtonShowStatFilter.ToolTipText = "Показать фильтр по открывавшимся файлам";
+            toolStripButtonShowStatFilter.ToolTipText = "Показать " + OPENED_FILES_FILTER_CORE;
             // Must stay the last statement of Load, for the reason given at its top.
             _isLoading = false;
         }
@@ -248,7 +247,7 @@ namespace FilePageNavigator
                 return IEFeatureUpdate.NoIE;
             }
 
-            // The capacity of 30 is only a size hint. The 23 entries below fit in it without
+            // The capacity of 30 is only a size hint. The 24 entries below fit in it without
             // growing.
             Dictionary<string, uint> features = new Dictionary<string, uint>(30);
             features.Add("FEATURE_BROWSER_EMULATION", emulationMode);
@@ -295,7 +294,7 @@ namespace FilePageNavigator
             // The key is written under CurrentUser, so no elevation is needed. CreateSubKey opens
             // the feature key if it already exists.
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(
-                "Software\\Microsoft\\Internet Explorer\\Main\\FeatureControl\\" + feature,
+                RegistryHelper.IE_KEY + feature,
                 RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
                 key.SetValue(appName, value, RegistryValueKind.DWord);
@@ -307,8 +306,7 @@ namespace FilePageNavigator
             // Any icon size is scaled to 32x32 so all icons in the grid match.
             using (var icoBitmap = ico.ToBitmap())
             {
-                Bitmap bitmap = new Bitmap(icoBitmap, new Size(32, 32));
-                return bitmap;
+                return new Bitmap(icoBitmap, new Size(32, 32));
             }
         }
 
@@ -532,8 +530,7 @@ namespace FilePageNavigator
             // Until then DataSource is null.
             if (dgvOperation.DataSource == null)
             {
-                List<OperationBase> operations = new List<OperationBase>();
-                dgvOperation.DataSource = new SortableBindingList2<OperationBase>(operations, false);
+                dgvOperation.DataSource = new SortableBindingList2<OperationBase>(new List<OperationBase>(), false);
                 IniOperationLayout();
             }
         }

@@ -466,11 +466,11 @@ namespace FilePageNavigator
                 {
                     // Moving the current cell away from the checkbox column and back commits the
                     // pending checkbox edit. InSetSelection is set only for the first move.
-                    var firstCel = selGrid.DataGrid.CurrentCell;
+                    var firstCell = selGrid.DataGrid.CurrentCell;
                     selGrid.InSetSelection = true;
                         selGrid.DataGrid.CurrentCell = selGrid.DataGrid.CurrentRow.Cells[1];
                     selGrid.InSetSelection = false;
-                    selGrid.DataGrid.CurrentCell = firstCel;
+                    selGrid.DataGrid.CurrentCell = firstCell;
                 }
             }
 
@@ -539,9 +539,8 @@ namespace FilePageNavigator
         {
             var itemChecked = parent.GetFirstChildChecked();
 
-            // With no child item checked, DefConfirmType is stored.
-            var ret = itemChecked == null ? DefConfirmType : (ConfirmType)itemChecked.Tag;
-            return ret;
+            // With no child item checked, DefConfirmType is returned.
+            return itemChecked == null ? DefConfirmType : (ConfirmType)itemChecked.Tag;
         }
 
         private void frmDirExplorer_FormClosing(object sender, FormClosingEventArgs e)
@@ -592,7 +591,7 @@ namespace FilePageNavigator
         {
             _operHandler.Handle(e);
         }
-        private AK.WinForms.Utility.UserControls.AutoCompleteProvider GetAutoComplete()
+        private AutoCompleteProvider GetAutoComplete()
         {
             var autoComplete = new AutoCompleteProvider();
 
@@ -615,8 +614,8 @@ namespace FilePageNavigator
         /// <summary>
         /// The replacer is created on first use and then reused.
         /// </summary>
-        private FilePageNavigator.Utils.FolderPathReplacer PathReplacer => 
+        private FolderPathReplacer PathReplacer => 
 
-                            _pathReplacer ?? (_pathReplacer = new FilePageNavigator.Utils.FolderPathReplacer());
+                            _pathReplacer ?? (_pathReplacer = new FolderPathReplacer());
     }
 }

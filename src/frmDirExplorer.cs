@@ -286,7 +286,7 @@ namespace FilePageNavigator
                 return;
             }
 
-            // без этого ListBox['s текущая строка отображается блеклой
+            // без этого ListBox'а текущая строка отображается блеклой
 
             ActiveControl = null;
             // ActiveControl is cleared first so that setting it again really moves focus to the
@@ -379,8 +379,7 @@ namespace FilePageNavigator
 
         public void MoveToCurTargetFolderPath(object sender, ucTargetFolders.MoveToCurFolderPathEventArgs e)
         {
-            bool res = ucFolderDlgSource.ChangePath(e.CurFolderPath);
-            e.MoveResult = res;
+            e.MoveResult = ucFolderDlgSource.ChangePath(e.CurFolderPath);
         }
 
         private void UpdateFolderOperations(TargetFolderView folder)
@@ -581,7 +580,7 @@ namespace FilePageNavigator
                 // a bound item. selectedCount counts only files that exist.
                 if (selected_rows_length > 0 || selectedCount > 0)
                 {
-                    string selectedSumInfo = (SizeTypeConverter.FormatSize<long>(selected_rows_length, SizeFormat.Dynamic));
+                    string selectedSumInfo = SizeTypeConverter.FormatSize(selected_rows_length, SizeFormat.Dynamic);
 
                     selectedBoxInfo = String.Format("Выделено: {0}, файлов {1}",
                                                      selectedSumInfo, selGrid.DataGrid.SelectedRows.Count);
@@ -619,7 +618,7 @@ namespace FilePageNavigator
                                     .Select(fiv => new FileInfo(fiv.GetFullFileName(curPath))).Sum(fi => fi.Length);
                 if (length > 0)
                 {
-                    string checkedDimContent = (SizeTypeConverter.FormatSize<long>(length, SizeFormat.Dynamic));
+                    string checkedDimContent = SizeTypeConverter.FormatSize(length, SizeFormat.Dynamic);
 
                     checkedFilesInfo = String.Format("Отмечено: {0}",
                                                      checkedDimContent);
@@ -714,9 +713,7 @@ namespace FilePageNavigator
         {
             var rowsCount = dgv.DisplayedRowCount(true);
             var firstIndex = dgv.FirstDisplayedScrollingRowIndex;
-            int lastVibleIndex = firstIndex + rowsCount - 1;
-
-            return lastVibleIndex;
+            return firstIndex + rowsCount - 1;
         }
 
     }
