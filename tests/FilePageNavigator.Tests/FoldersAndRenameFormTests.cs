@@ -14,7 +14,7 @@ namespace FilePageNavigator.Tests
     public class FoldersAndRenameFormTests : IDisposable
     {
         /// <summary>
-        /// The target folder list of the form (.4) opens its own service on the program's file name.
+        /// The target folder list of the form (frmDirExplorer.Toolbar.cs) opens its own service on the program's file name.
         /// </summary>
         private const string ProgramFoldersFile = "Folders.xml";
 
